@@ -1,0 +1,15 @@
+using Xamarin.Forms;
+using Syncfusion.XForms.TreeView;
+
+namespace Syncfusion.XForms.TreeView
+{
+    public partial class SfTreeViewStyles : ResourceDictionary
+    { 
+        public SfTreeViewStyles()
+        {       
+            // Loads the resources declared in the paired XAML into this dictionary; without this
+            // call it stays empty.
+            InitializeComponent();
+        }
+    }
+}
