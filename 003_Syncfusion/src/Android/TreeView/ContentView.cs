@@ -54,13 +54,13 @@ namespace Syncfusion.Android.TreeView
             var treeView = TreeViewItemInfo.TreeView;
             var expanderView = TreeViewItemInfo.TreeNodeView.ExpanderView as global::Android.Views.View;
 
-            // Under right-to-left layout the configured side is mirrored, so Left means the
+            // Under right-to-left layout the configured side is mirrored, so Start means the
             // physical right edge and the reverse.
             var isRTL = (treeView as global::Android.Views.View).LayoutDirection == LayoutDirection.Rtl;
             var expanderPosition = treeView.ExpanderPosition;
             if (isRTL)
             {
-                expanderPosition = expanderPosition == ExpanderPosition.Left ? ExpanderPosition.Right : ExpanderPosition.Left;
+                expanderPosition = expanderPosition == ExpanderPosition.Start ? ExpanderPosition.End : ExpanderPosition.Start;
             }
 
             int[] pos = new int[2];
@@ -68,8 +68,8 @@ namespace Syncfusion.Android.TreeView
 
             // For a left expander the reference edge is its start; for a right expander it is the
             // start plus the expander width, that is its far edge. Example: screen x 300 px at
-            // density 2 with width 40 gives 150 for Left and 190 for Right.
-            var expanderPosX = expanderPosition == ExpanderPosition.Left ? pos[0] / density : pos[0] / density + treeView.ExpanderWidth;
+            // density 2 with width 40 gives 150 for Start and 190 for End.
+            var expanderPosX = expanderPosition == ExpanderPosition.Start ? pos[0] / density : pos[0] / density + treeView.ExpanderWidth;
 
             var actualPoint = new global::Android.Graphics.Point();
             actualPoint.X = (int)(downX / density);
@@ -77,7 +77,7 @@ namespace Syncfusion.Android.TreeView
 
             bool IsTappedOnExpander = false;
 
-            if (expanderPosition == ExpanderPosition.Left)
+            if (expanderPosition == ExpanderPosition.Start)
             {
                 // Without full row select, touches on the far side of the expander edge are
                 // ignored and produce no selection.
@@ -118,7 +118,7 @@ namespace Syncfusion.Android.TreeView
                     treeView.SelectionController.HandleTouchInteraction(TouchGesture.DoubleTap, TreeViewItemInfo, actualPoint, IsTappedOnExpander);
             }
             else if (isLongpressed && !longClickStarted)
-                treeView.SelectionController.HandleTouchInteraction(TouchGesture.LongPress, TreeViewItemInfo, actualPoint, false);
+                treeView.SelectionController.HandleTouchInteraction(TouchGesture.Hold, TreeViewItemInfo, actualPoint, false);
         }
         #endregion
 

@@ -165,7 +165,7 @@ namespace Syncfusion.Android.TreeView
             for (int index = firstRowIndex; rY < renderedSize && index <= this.TreeView.TreeNodeContainer.RowCount - 1; index++)
             {
                 //create item with null.
-                var rowType = ItemType.TreeViewItem;
+                var rowType = ItemType.Node;
                 TreeViewNode node = null;
                 bool showExpanderAnimation = false;
                 int childnodecount = 0;
@@ -249,7 +249,7 @@ namespace Syncfusion.Android.TreeView
 
                     // UpdateTreeViewItem and CreateTreeViewItem must leave the row ensured and
                     // bound to a node.
-                    if (!item.IsEnsured || (item.ItemType == ItemType.TreeViewItem && item.Node == null))
+                    if (!item.IsEnsured || (item.ItemType == ItemType.Node && item.Node == null))
                         throw new InvalidOperationException("Something went wrong, contact syncfusion support with stack trace");
                 }
             }
@@ -492,7 +492,7 @@ namespace Syncfusion.Android.TreeView
             int index = itemInfo.ItemIndex;
             double newSize = 0;
 
-            if (itemInfo.ItemType == ItemType.TreeViewItem)
+            if (itemInfo.ItemType == ItemType.Node)
             {
                 // ItemHeight is in device-independent units, so it is scaled by Density;
                 // itemSpacing is not added.

@@ -851,7 +851,7 @@ namespace Syncfusion.Android.TreeView
             }
             else
             {
-                this.LayoutManager.ResetTreeViewItems(ItemType.TreeViewItem, false);
+                this.LayoutManager.ResetTreeViewItems(ItemType.Node, false);
             }
 
             TreeView.Control.Helpers.TreeViewHelper.InvalidateForceLayout(this.TreeNodeContainer);
@@ -924,7 +924,7 @@ namespace Syncfusion.Android.TreeView
             // LayoutManager is null only before construction finishes, so the check covers the
             // first Nodes assignment in InitializeTreeView.
             if (LayoutManager != null)
-                LayoutManager.ResetTreeViewItems(ItemType.TreeViewItem, true);
+                LayoutManager.ResetTreeViewItems(ItemType.Node, true);
 
             if (this.TreeNodeContainer != null)
                 TreeView.Control.Helpers.TreeViewHelper.InvalidateForceLayout(this.TreeNodeContainer);
@@ -940,7 +940,7 @@ namespace Syncfusion.Android.TreeView
             return list;
         }
 
-        internal void BringIntoView(int itemIndex, ScrollToPosition scrolltoPosition = Syncfusion.XForms.TreeView.ScrollToPosition.Visible, bool disableAnimation = false)
+        internal void BringIntoView(int itemIndex, ScrollToPosition scrolltoPosition = Syncfusion.XForms.TreeView.ScrollToPosition.MakeVisible, bool disableAnimation = false)
         {
             if ((this.TreeNodeContainer.ScrollRows.GetVisibleLines(false)).Count <= 0 || (Nodes != null && Nodes.Count <= 0))
                 return;
@@ -974,7 +974,7 @@ namespace Syncfusion.Android.TreeView
 
             switch (scrollToPosition)
             {
-                case ScrollToPosition.Visible:
+                case ScrollToPosition.MakeVisible:
                     double bottom = position + itemHeight;
                     double srollY = TreeView.Control.Helpers.TreeViewHelper.GetNativeScrollOffset(this.TreeNodeContainer.ScrollOwner);
                     double nativeScrollOffset = srollY + clipPoints.End;
@@ -998,7 +998,7 @@ namespace Syncfusion.Android.TreeView
 
                 // Aligns the row's bottom with the viewport's bottom. For example, 400 + 40 − 600
                 // gives −160, so the result can be negative near the top.
-                case ScrollToPosition.Bottom:
+                case ScrollToPosition.End:
                     return position + itemHeight - clipPoints.End;
 
                 default:
@@ -1357,7 +1357,7 @@ namespace Syncfusion.Android.TreeView
             if (!IsViewLoaded || IsInDisposing)
                 return;
 
-            LayoutManager.ResetTreeViewItems(ItemType.TreeViewItem, true);
+            LayoutManager.ResetTreeViewItems(ItemType.Node, true);
             LayoutManager.UpdateSelectedItems();
             TreeView.Control.Helpers.TreeViewHelper.InvalidateForceLayout(this.TreeNodeContainer);
         }
@@ -1367,7 +1367,7 @@ namespace Syncfusion.Android.TreeView
             if (!IsViewLoaded || IsInDisposing)
                 return;
 
-            this.LayoutManager.ResetTreeViewItems(ItemType.TreeViewItem, false);
+            this.LayoutManager.ResetTreeViewItems(ItemType.Node, false);
             TreeView.Control.Helpers.TreeViewHelper.InvalidateForceLayout(this.TreeNodeContainer);
         }
 
@@ -1376,7 +1376,7 @@ namespace Syncfusion.Android.TreeView
             if (!IsViewLoaded || IsInDisposing)
                 return;
 
-            LayoutManager.ResetTreeViewItems(ItemType.TreeViewItem, true);
+            LayoutManager.ResetTreeViewItems(ItemType.Node, true);
             LayoutManager.UpdateSelectedItems();
             TreeView.Control.Helpers.TreeViewHelper.InvalidateForceLayout(this.TreeNodeContainer);
         }
@@ -1386,7 +1386,7 @@ namespace Syncfusion.Android.TreeView
             if (!IsViewLoaded || IsInDisposing)
                 return;
 
-            this.LayoutManager.ResetTreeViewItems(ItemType.TreeViewItem, true);
+            this.LayoutManager.ResetTreeViewItems(ItemType.Node, true);
             TreeView.Control.Helpers.TreeViewHelper.InvalidateForceLayout(this.TreeNodeContainer);
         }
 
@@ -1430,7 +1430,7 @@ namespace Syncfusion.Android.TreeView
             // draws the same either way.
             if (SelectedItems.Count > 0)
             {
-                LayoutManager.ResetTreeViewItems(ItemType.TreeViewItem, false);
+                LayoutManager.ResetTreeViewItems(ItemType.Node, false);
                 LayoutManager.UpdateSelectedItems();
                 TreeView.Control.Helpers.TreeViewHelper.InvalidateForceLayout(TreeNodeContainer);
             }
@@ -1486,7 +1486,7 @@ namespace Syncfusion.Android.TreeView
 
             // Items are reset even when nothing is selected. The selected rows are redrawn only
             // when there are nodes and a selection.
-            this.LayoutManager.ResetTreeViewItems(ItemType.TreeViewItem, false);
+            this.LayoutManager.ResetTreeViewItems(ItemType.Node, false);
 
             if (this.Nodes.Count > 0 && this.SelectedItems.Count > 0)
             {
@@ -1500,7 +1500,7 @@ namespace Syncfusion.Android.TreeView
             if (!this.IsViewLoaded)
                 return;
 
-            this.LayoutManager.ResetTreeViewItems(ItemType.TreeViewItem, false);
+            this.LayoutManager.ResetTreeViewItems(ItemType.Node, false);
 
             if (this.Nodes.Count > 0 && this.SelectedItems.Count > 0 && this.ItemsSource == null)
             {
@@ -1514,7 +1514,7 @@ namespace Syncfusion.Android.TreeView
             if (!this.IsViewLoaded || IsInDisposing)
                 return;
 
-            this.LayoutManager.ResetTreeViewItems(ItemType.TreeViewItem, false);
+            this.LayoutManager.ResetTreeViewItems(ItemType.Node, false);
             this.LayoutManager.UpdateSelectedItems();
             TreeView.Control.Helpers.TreeViewHelper.InvalidateForceLayout(this.TreeNodeContainer);
         }
@@ -1524,7 +1524,7 @@ namespace Syncfusion.Android.TreeView
             if (!this.IsViewLoaded || IsInDisposing)
                 return;
 
-            this.LayoutManager.ResetTreeViewItems(ItemType.TreeViewItem, false);
+            this.LayoutManager.ResetTreeViewItems(ItemType.Node, false);
             this.LayoutManager.UpdateSelectedItems();
             TreeView.Control.Helpers.TreeViewHelper.InvalidateForceLayout(this.TreeNodeContainer);
         }

@@ -165,11 +165,11 @@ namespace Syncfusion.Android.TreeView
                 if (itemInfo.Node.HasChildNodes)
                 {
                     if (TreeView.LayoutDirection == global::Android.Views.LayoutDirection.Rtl)
-                        expanderPosition = expanderPosition == ExpanderPosition.Left ? ExpanderPosition.Right : ExpanderPosition.Left;
+                        expanderPosition = expanderPosition == ExpanderPosition.Start ? ExpanderPosition.End : ExpanderPosition.Start;
 
                     if (TreeView.IsInEditMode)
                         defaultexpanderIcon.Text = itemInfo.Node.IsExpanded ? "-" : "+";
-                    else if (expanderPosition == ExpanderPosition.Right)
+                    else if (expanderPosition == ExpanderPosition.End)
                         defaultexpanderIcon.Text = itemInfo.Node.IsExpanded ? "\xE705" : "\xE706";
                     else
                         defaultexpanderIcon.Text = itemInfo.Node.IsExpanded ? "\xE705" : "\xE703";

@@ -86,10 +86,10 @@ namespace Syncfusion.Android.TreeView
             // does, so the drawn position and the hit area agree.
             if (isRTL)
             {
-                expanderPosition = expanderPosition == ExpanderPosition.Left ? ExpanderPosition.Right : ExpanderPosition.Left;
+                expanderPosition = expanderPosition == ExpanderPosition.Start ? ExpanderPosition.End : ExpanderPosition.Start;
             }
 
-            if (expanderPosition == ExpanderPosition.Right)
+            if (expanderPosition == ExpanderPosition.End)
             {
                 for (int i = 0; i < this.ChildCount; i++)
                 {

@@ -17,7 +17,7 @@ using Xamarin.Forms.Internals;
 
 namespace Syncfusion.TreeView.Mapping
 {
-    [Preserve(AllMembers = true)]
+    [global::Android.Runtime.Preserve(AllMembers = true)]
     internal static class RendererHelper
     {
         /// <summary>

@@ -8,7 +8,7 @@ using Android.Runtime;
 
 namespace Syncfusion.TreeView.Mapping
 {
-    [Preserve(AllMembers = true)]
+    [global::Android.Runtime.Preserve(AllMembers = true)]
     internal static class ViewExtension
     {
         /// <summary>

@@ -20,7 +20,7 @@ using Android.Runtime;
 
 namespace Syncfusion.XForms.Android.TreeView
 {
-    [Preserve(AllMembers = true)]
+    [global::Android.Runtime.Preserve(AllMembers = true)]
     internal class FormsTreeViewAdapter : TreeViewAdapter
     {
         #region Constructor
@@ -119,7 +119,7 @@ namespace Syncfusion.XForms.Android.TreeView
                 // the node or to its data item; nodes built directly always bind to the node.
                 if (treeView.ItemsSource != null)
                 {
-                    var data = formstreeNode.ItemTemplateContextType == ItemTemplateContextType.Node ?
+                    var data = formstreeNode.ItemTemplateContextType == Syncfusion.XForms.TreeView.ItemTemplateContextType.Node ?
                         (object)treeViewNode : treeViewNode.Content;
                     CodeSharingHelper.UpdateValue(view as View, data);
                 }

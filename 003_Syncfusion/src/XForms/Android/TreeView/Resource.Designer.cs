@@ -1,5 +1,7 @@
 #pragma warning disable 1591
 
+[assembly: global::Android.Runtime.ResourceDesignerAttribute("Syncfusion.XForms.Android.TreeView.Resource", IsApplication=false)]
+
 namespace Syncfusion.XForms.Android.TreeView {
 	
 	[global::System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Android.Build.Tasks", "1.0.0.0")]

@@ -8,6 +8,8 @@ using Syncfusion.Android.TreeView;
 using Xamarin.Forms.Internals;
 using System.Collections.ObjectModel;
 
+[assembly: Dependency(typeof(Syncfusion.XForms.Android.TreeView.TreeViewDependencyService))]
+
 namespace Syncfusion.XForms.Android.TreeView
 {
     [Preserve(AllMembers = true)]

@@ -19,9 +19,11 @@ using Android.Views;
 using Android.Content.PM;
 using static Xamarin.Forms.GestureRecognizer;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(Syncfusion.XForms.TreeView.SfTreeView), typeof(Syncfusion.XForms.Android.TreeView.TreeViewRenderer))]
+
 namespace Syncfusion.XForms.Android.TreeView
 {
-    [Preserve(AllMembers = true)]
+    [global::Android.Runtime.Preserve(AllMembers = true)]
     public class TreeViewRenderer : ViewRenderer<Syncfusion.XForms.TreeView.SfTreeView, Syncfusion.Android.TreeView.SfTreeView>
     {
         #region Constructor
