@@ -21,6 +21,8 @@ namespace RecipeApp
         public static ShowAdViewModel AdManager { get; set; }
         public App()
         {
+            // Brand settings first: everything below and every page reads Constants.
+            Helpers.AppSetup.Setup();
             InitializeComponent();
             // Static view models are created before the pages so their bindings find an instance.
             BadgeManager = new BadgeViewModel();

@@ -43,8 +43,8 @@ namespace RecipeApp
         public static string AppleStoreLinkBase;
         public static bool ShowMealPlan { get; set; }
         public static bool IsMacroVisible = false;        
-        public static string ApplicationId;
-        public static string Key;
+        public static string ApplicationId = "YOUR_PARSE_APPLICATION_ID";
+        public static string Key = "YOUR_PARSE_CLIENT_KEY";
         public static bool IsSubscription { get; set; }
         public static string InAppProductId { get; set; }
         public static double ScreenWidth;

@@ -25,6 +25,19 @@ namespace RecipeApp.Helpers
             // matched.
             var appId = DependencyService.Get<IPackageName>().PackageName;
 
+            // Not per brand: store links, version-keyed Preferences names, the banner width and
+            // the ingredient names the add-ingredient popup searches.
+            Constants.GooglePlayLink = "https://play.google.com/store/apps/details?id=" + appId;
+            Constants.AppleStoreLinkBase = "https://apps.apple.com/app/id";
+            Constants.AppOpenedCountCurrentVersion = "AppOpenedCount_" + Xamarin.Essentials.AppInfo.VersionString;
+            Constants.ReviewedForThisVersion = "ReviewedForVersion_" + Xamarin.Essentials.AppInfo.VersionString;
+            Constants.ScreenWidth = Xamarin.Essentials.DeviceDisplay.MainDisplayInfo.Width / Xamarin.Essentials.DeviceDisplay.MainDisplayInfo.Density;
+            using (var reader = new System.IO.StreamReader(typeof(AppSetup).Assembly.GetManifestResourceStream("RecipeApp.Data.ingredients.json")))
+            {
+                Constants.json = reader.ReadToEnd();
+            }
+            Constants.IngredientList = Newtonsoft.Json.JsonConvert.DeserializeObject<List<IngredientModel>>(Constants.json);
+
             switch (appId) 
             {
                 // This id gets the same branding, menu, query class and meal-plan rules as

@@ -4,7 +4,6 @@ using System;
 using System.Collections.ObjectModel;
 
 using Xamarin.Forms;
-using static RecipeApp.MealPlanPage;
 
 namespace RecipeApp.Templates
 {

@@ -11,7 +11,6 @@ using Xamarin.Forms.Xaml;
 using Plugin.InAppBilling;
 using Plugin.InAppBilling.Abstractions;
 using Syncfusion.XForms.TabView;
-using Syncfusion.XForms.Carousel;
 
 namespace RecipeApp.Views
 {

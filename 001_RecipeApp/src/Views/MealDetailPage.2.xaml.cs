@@ -6,14 +6,11 @@ using Plugin.InAppBilling;
 using RecipeApp.Behaviors;
 using RecipeApp.Bindings;
 using RecipeApp.Converters;
-using RecipeApp.DatabaseService;
 using RecipeApp.Models;
-using RecipeApp.Popups;
 using RecipeApp.Templates;
 using RecipeApp.ViewModel;
 using FFImageLoading.Forms;
 using Syncfusion.SfChart.XForms;
-using Syncfusion.SfTreeView.XForms;
 using System.Collections.Generic;
 using System.Linq;
 using Xamarin.Essentials;
@@ -40,7 +37,7 @@ namespace RecipeApp.Views
         private void InitializeComponent()
         {
             var nullImageConverter = new NullImageConverter();
-            var legendTemplate = new DataTemplate(LoadLegendTemplate);
+            var legendTemplate = LegendItemTemplate();
 
             resourcedictionary = new ResourceDictionary();
             resourcedictionary.Add("legendTemplate", legendTemplate);

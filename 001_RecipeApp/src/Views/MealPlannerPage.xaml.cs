@@ -39,6 +39,12 @@ namespace RecipeApp.Views
 
         private List<string> Daysofweek = Constants.Daysofweek;
 
+        /// <summary>
+        /// Accepts only a whole string of ASCII-style digits; an empty entry or one with spaces or
+        /// a sign fails, so nothing is built.
+        /// </summary>
+        static readonly Regex regex = new Regex(@"^\d+$");
+
         public MealPlannerPage()
         {
             InitializeComponent();

@@ -1,5 +1,3 @@
-using RecipeApp.ViewModels;
-using RecipeAppShared.Models;
 using Xamarin.Forms;
 
 namespace RecipeApp.Views

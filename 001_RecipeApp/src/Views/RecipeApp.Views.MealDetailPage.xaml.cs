@@ -18,6 +18,30 @@ namespace RecipeApp.Views
 {
     public partial class MealDetailPage : global::Xamarin.Forms.ContentPage
     {
+        private ResourceDictionary resourcedictionary;
+        private CachedImage image;
+        private ScrollView scrollview;
+        private BoxView OverviewHeader;
+        private Label recipetime;
+        private Label recipeserving;
+        private Label recipecalories;
+        private Label recipename;
+        private Image share;
+        private Image save;
+        private ChartLegend chartlegend;
+        private PieSeries macrochart;
+        private ChartView chart1;
+        private ChartView chart2;
+        private ChartView chart3;
+        private ChartView chart4;
+        private StackLayout nutritiondetailsbutton;
+        private StackLayout getdirectionsmethod;
+        private StackLayout addallstack;
+        private Image addallicon;
+        private Label addalllabel;
+        private StackLayout ingredienttableview;
+        private MTAdView myAds;
+
         [global::System.CodeDom.Compiler.GeneratedCode("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
         void __InitComponentRuntime()
         {

@@ -1,5 +1,4 @@
 using RecipeApp.Interfaces;
-using RecipeApp.Services;
 using RecipeApp.ViewModel;
 using System;
 using Xamarin.Essentials;

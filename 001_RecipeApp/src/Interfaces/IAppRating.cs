@@ -1,0 +1,7 @@
+namespace RecipeApp.Interfaces
+{
+    public interface IAppRating
+    {
+        void PromptRating();
+    }
+}

@@ -1,0 +1,7 @@
+namespace RecipeApp.Interfaces
+{
+    public interface IFileHelper
+    {
+        string GetLocalFilePath(string fileName);
+    }
+}

@@ -1,0 +1,7 @@
+namespace RecipeApp.Interfaces
+{
+    public interface IMessage
+    {
+        void ShortAlert(string message);
+    }
+}
