@@ -7,7 +7,7 @@ using RecipeApp.Data;
 using RecipeApp.Models;
 using Xunit;
 
-namespace RecipeApp.Tests.App
+namespace RecipeApp.Tests.Rules
 {
     /// <summary>
     /// The rules of the app's SQLite tables, each on a file in a temporary directory.

@@ -3,7 +3,7 @@ using RecipeApp.Helpers;
 using RecipeApp.Models;
 using Xunit;
 
-namespace RecipeApp.Tests.App
+namespace RecipeApp.Tests.Rules
 {
     /// <summary>
     /// Quantities of ingredient lines (grocery sums, single-serving plan groceries) and nutrient
