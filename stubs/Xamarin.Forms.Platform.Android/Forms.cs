@@ -24,12 +24,12 @@ namespace Xamarin.Forms
 
     public static class Forms
     {
-        public static bool IsInitialized { get; private set; }
+        static bool initialized;
 
         /// <summary>Starts the UI thread and sets what Forms needs from a platform; no Android Context exists here.</summary>
         public static void Init()
         {
-            if (IsInitialized)
+            if (initialized)
                 return;
             Looper.Main = new Looper();
             Device.PlatformServices = new AndroidPlatformServices();
@@ -37,7 +37,7 @@ namespace Xamarin.Forms
             Device.SetIdiom(TargetIdiom.Phone);
             DependencyService.Register<ISystemResourcesProvider, SystemResourcesProvider>();
             Registrar.RegisterAll(new[] { typeof(ExportRendererAttribute) });
-            IsInitialized = true;
+            initialized = true;
         }
     }
 
@@ -48,38 +48,10 @@ namespace Xamarin.Forms
         public override double ScalingFactor => PhoneScreen.Density;
     }
 
+    /// <summary>The device's own styles (Device.Styles); the app uses none, so there are none.</summary>
     class SystemResourcesProvider : ISystemResourcesProvider
     {
-        public IResourceDictionary GetSystemResources()
-        {
-            var resources = new ResourceDictionary();
-            void Add(string key, NamedSize size) =>
-                resources[key] = new Style(typeof(Label)) { Setters = { new Setter { Property = Label.FontSizeProperty, Value = NamedSizes(size) } } };
-            Add(Device.Styles.TitleStyleKey, NamedSize.Title);
-            Add(Device.Styles.SubtitleStyleKey, NamedSize.Subtitle);
-            Add(Device.Styles.BodyStyleKey, NamedSize.Body);
-            Add(Device.Styles.CaptionStyleKey, NamedSize.Caption);
-            Add(Device.Styles.ListItemTextStyleKey, NamedSize.Medium);
-            Add(Device.Styles.ListItemDetailTextStyleKey, NamedSize.Small);
-            return resources;
-        }
-
-        internal static double NamedSizes(NamedSize size)
-        {
-            switch (size)
-            {
-                case NamedSize.Micro: return 10;
-                case NamedSize.Small: return 14;
-                case NamedSize.Medium: return 17;
-                case NamedSize.Large: return 22;
-                case NamedSize.Body: return 16;
-                case NamedSize.Header: return 96;
-                case NamedSize.Title: return 24;
-                case NamedSize.Subtitle: return 16;
-                case NamedSize.Caption: return 12;
-                default: return 14;
-            }
-        }
+        public IResourceDictionary GetSystemResources() => new ResourceDictionary();
     }
 
     class AndroidPlatformServices : IPlatformServices
@@ -114,7 +86,7 @@ namespace Xamarin.Forms
                     catch (BadImageFormatException) { }
                 }
                 assemblies = AppDomain.CurrentDomain.GetAssemblies()
-                    .Where(a => a == core || a.GetReferencedAssemblies().Any(r => r.Name == core.GetName().Name)).ToArray();
+                    .Where(a => a == core || !a.IsDynamic && a.GetReferencedAssemblies().Any(r => r.Name == core.GetName().Name)).ToArray();
             }
             return assemblies;
         }
@@ -127,7 +99,21 @@ namespace Xamarin.Forms
                 return string.Concat(md5.ComputeHash(Encoding.UTF8.GetBytes(input)).Select(b => b.ToString("x2")));
         }
 
-        public double GetNamedSize(NamedSize size, Type targetElementType, bool useOldSizes) => SystemResourcesProvider.NamedSizes(size);
+        public double GetNamedSize(NamedSize size, Type targetElementType, bool useOldSizes)
+        {
+            switch (size)
+            {
+                case NamedSize.Micro: return 10;
+                case NamedSize.Medium: return 17;
+                case NamedSize.Large: return 22;
+                case NamedSize.Body: return 16;
+                case NamedSize.Header: return 96;
+                case NamedSize.Title: return 24;
+                case NamedSize.Subtitle: return 16;
+                case NamedSize.Caption: return 12;
+                default: return 14;
+            }
+        }
         public Color GetNamedColor(string name) => Color.Default;
 
         public async Task<Stream> GetStreamAsync(Uri uri, CancellationToken cancellationToken)
@@ -175,22 +161,22 @@ namespace Xamarin.Forms
     /// <summary>Animation ticks: every 16 ms on the UI thread while Forms has animations running.</summary>
     class LooperTicker : Ticker
     {
-        bool enabled;
+        int running;
 
         protected override void EnableTimer()
         {
-            enabled = true;
-            Looper.Main.PostDelayed(TimeSpan.FromMilliseconds(16), Tick);
+            int me = ++running;
+            Looper.Main.PostDelayed(TimeSpan.FromMilliseconds(16), () => Tick(me));
         }
 
-        protected override void DisableTimer() => enabled = false;
+        protected override void DisableTimer() => running++;
 
-        void Tick()
+        void Tick(int me)
         {
-            if (!enabled)
+            if (me != running)
                 return;
             SendSignals(16);
-            Looper.Main.PostDelayed(TimeSpan.FromMilliseconds(16), Tick);
+            Looper.Main.PostDelayed(TimeSpan.FromMilliseconds(16), () => Tick(me));
         }
     }
 }
@@ -198,7 +184,7 @@ namespace Xamarin.Forms
 namespace Xamarin.Forms.Platform.Android
 {
     /// <summary>The one UI thread: runs posted work in order and delayed work when due; it is also the thread's SynchronizationContext.</summary>
-    public sealed class Looper : SynchronizationContext
+    internal sealed class Looper : SynchronizationContext
     {
         internal static Looper Main;
         readonly object gate = new object();
@@ -309,7 +295,7 @@ namespace Xamarin.Forms.Platform.Android
                 {
                     // An exception nothing caught ends the app on a phone; here it is reported and kept for the driver.
                     Console.Error.WriteLine("UI thread: unhandled " + e);
-                    lock (gate) Crashes.Add(e);
+                    lock (Crashes) Crashes.Add(e);
                 }
                 lock (gate)
                 {

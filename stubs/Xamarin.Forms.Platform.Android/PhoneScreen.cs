@@ -58,11 +58,11 @@ namespace Xamarin.Forms.Platform.Android
         public string Text { get; set; }
 
         /// <summary>Closes the dialog with this choice (null: dismissed, as back does).</summary>
-        public void Choose(string choice)
+        public void Choose(string choice) => PhoneScreen.Invoke(() =>
         {
             PhoneScreen.Dialogs.Remove(this);
             complete(choice);
-        }
+        });
     }
 
     /// <summary>The phone's screen. Everything runs on the UI thread; calls from other threads wait for it.</summary>
@@ -195,6 +195,17 @@ namespace Xamarin.Forms.Platform.Android
             Invoke(() => item.TypeAction(text));
         }
 
+        /// <summary>A swipe over a native list (a row from a renderer): it moves by most of its height, down or up.</summary>
+        public static void Scroll(ScreenItem item, bool down) => Invoke(() =>
+        {
+            var view = item.Target is VisualElement element ? Platform.GetRenderer(element)?.View : null;
+            while (view != null && !(view is global::Android.Widget.ScrollView))
+                view = view.Parent as global::Android.Views.View;
+            if (view == null)
+                throw new InvalidOperationException("Nothing scrolls there: " + item);
+            view.ScrollTo(0, view.ScrollY + (down ? 1 : -1) * view.Height * 4 / 5);
+        });
+
         public static void SwitchTab(int index) => Invoke(() =>
         {
             var tabs = shown.OfType<TabbedPage>().LastOrDefault() ?? throw new InvalidOperationException("No tabs shown.");
@@ -232,7 +243,8 @@ namespace Xamarin.Forms.Platform.Android
             return App.MainPage?.SendBackButtonPressed() ?? false;
         });
 
-        /// <summary>After each piece of UI work: which pages are shown now, their Appearing/Disappearing, renderers and layout.</summary>
+        /// <summary>After each piece of UI work: which pages are shown now, their Appearing/Disappearing, renderers and layout
+        /// (each shown page fills the screen, as its page renderer makes it).</summary>
         static void Refresh()
         {
             if (App == null)
@@ -254,6 +266,8 @@ namespace Xamarin.Forms.Platform.Android
             dirty = false;
             foreach (var root in roots)
                 Realize(root);
+            foreach (var page in now)
+                page.Layout(new Rectangle(0, 0, Width, Height));
             PlaceRenderers(now);
             var gone = shown.Except(now).Reverse().ToList();
             var come = now.Except(shown).ToList();
@@ -281,14 +295,13 @@ namespace Xamarin.Forms.Platform.Android
         }
 
         /// <summary>What a platform head does for each element of a page tree: platform-enabled, navigation and focus handled,
-        /// a renderer for each type that has one registered, and the root laid out at the screen's size.</summary>
+        /// a renderer for each type that has one registered.</summary>
         static void Realize(Page root)
         {
             if (known.Add(root))
                 root.DescendantAdded += (s, e) => dirty = true;
             foreach (var element in new Element[] { root }.Concat(((IElementController)root).Descendants()).ToList())
                 Realize(element);
-            root.Layout(new Rectangle(0, 0, Width, Height));
         }
 
         static void Realize(Element element)
@@ -427,10 +440,9 @@ namespace Xamarin.Forms.Platform.Android
         {
             var list = new List<ScreenItem>();
             var dialog = Dialogs.LastOrDefault();
-            var top = shown.LastOrDefault();
             if (dialog != null)
             {
-                list.Add(new ScreenItem("dialog", string.Join(": ", new[] { dialog.Title, dialog.Message }.Where(s => !string.IsNullOrEmpty(s))), 0, dialog,
+                list.Add(new ScreenItem("dialog", string.Join(": ", new[] { dialog.Title, dialog.Message }.Where(s => !string.IsNullOrEmpty(s))) + (dialog.HasText ? " [" + dialog.Text + "]" : ""), 0, dialog,
                     type: dialog.HasText ? t => dialog.Text = t : (Action<string>)null));
                 foreach (var choice in dialog.Choices)
                     list.Add(new ScreenItem("choice", choice, 1, dialog, () => dialog.Choose(choice)));
@@ -515,14 +527,14 @@ namespace Xamarin.Forms.Platform.Android
                     list.Add(new ScreenItem("picker", (picker.Title ?? "") + ": " + picker.SelectedItem, depth, picker, () => OpenPicker(picker)));
                     return;
                 case Label label:
-                    if (!inGroup || tapped != null)
+                    if ((!inGroup || tapped != null) && (tapped != null || !string.IsNullOrWhiteSpace(LabelText(label))))
                         list.Add(new ScreenItem(tapped != null ? "tap" : "label", LabelText(label), depth, label, tapped));
                     return;
             }
             if (element is VisualElement rendererOwner && rendered.Contains(rendererOwner))
             {
                 // What the renderer shows: native rows, each holding a Forms view.
-                foreach (var row in NativeRows(Platform.GetRenderer(rendererOwner).View, Platform.GetRenderer(rendererOwner)))
+                foreach (var row in NativeRows(Platform.GetRenderer(rendererOwner)))
                 {
                     list.Add(new ScreenItem("row", GroupText(row.Element), depth, row.Element, () => Touch(row.View)));
                     Walk(row.Element, depth + 1, list, true);
@@ -547,11 +559,26 @@ namespace Xamarin.Forms.Platform.Android
             if (element is Layout layout)
                 return layout.Children;
             if (element is VisualElement visual && rendered.Contains(visual))
-                return NativeRows(Platform.GetRenderer(visual).View, Platform.GetRenderer(visual)).Select(r => r.Element);
+                return NativeRows(Platform.GetRenderer(visual)).Select(r => r.Element);
             return ((IElementController)element).LogicalChildren;
         }
 
-        /// <summary>The renderers of Forms views inside a renderer's native view (a row template's view in a native list).</summary>
+        /// <summary>The renderers of Forms views inside a renderer's native view (a row template's view in a native list) that are
+        /// within its bounds on the screen, top to bottom.</summary>
+        static IEnumerable<IVisualElementRenderer> NativeRows(IVisualElementRenderer owner)
+        {
+            int[] Place(global::Android.Views.View view)
+            {
+                var location = new int[2];
+                view.GetLocationOnScreen(location);
+                return location;
+            }
+            var area = Place(owner.View);
+            return NativeRows(owner.View, owner).Select(r => new { Row = r, At = Place(r.View) })
+                .Where(r => r.At[1] + r.Row.View.Height > area[1] && r.At[1] < area[1] + owner.View.Height)
+                .OrderBy(r => r.At[1]).ThenBy(r => r.At[0]).Select(r => r.Row).ToList();
+        }
+
         static IEnumerable<IVisualElementRenderer> NativeRows(global::Android.Views.View view, IVisualElementRenderer owner)
         {
             if (view.Visibility != global::Android.Views.ViewStates.Visible)
@@ -579,13 +606,13 @@ namespace Xamarin.Forms.Platform.Android
                 {
                     var group = items.GetGroup(g);
                     if (group.HeaderContent != null)
-                        AddCell(listView, group.HeaderContent, "header", depth, list, null);
+                        AddCell(group.HeaderContent, "header", depth, list, null);
                     int index = g;
                     for (int i = 0; i < group.Count; i++)
                     {
                         var cell = group[i];
                         int inGroup = i;
-                        AddCell(listView, cell, "row", depth, list, () => controller.NotifyRowTapped(index, inGroup, cell));
+                        AddCell(cell, "row", depth, list, () => controller.NotifyRowTapped(index, inGroup, cell));
                     }
                 }
             }
@@ -595,20 +622,22 @@ namespace Xamarin.Forms.Platform.Android
                 {
                     var cell = items[i];
                     int index = i;
-                    AddCell(listView, cell, "row", depth, list, () => controller.NotifyRowTapped(index, cell));
+                    AddCell(cell, "row", depth, list, () => controller.NotifyRowTapped(index, cell));
                 }
             }
             if (controller.FooterElement != null)
                 Walk(controller.FooterElement, depth, list, false);
         }
 
-        static void AddCell(ListView listView, Cell cell, string kind, int depth, List<ScreenItem> list, Action tap)
+        static void AddCell(Cell cell, string kind, int depth, List<ScreenItem> list, Action tap)
         {
             var view = (cell as ViewCell)?.View;
             var text = view != null ? GroupText(view) : string.Join("  ", new[] { (cell as TextCell)?.Text, (cell as TextCell)?.Detail }.Where(t => !string.IsNullOrEmpty(t)));
             if (view != null && (!view.IsVisible || view.Opacity <= 0) && text.Length == 0)
                 return;
-            list.Add(new ScreenItem(kind, text, depth, cell, cell.IsEnabled ? tap : null));
+            // A row covered by views that take taps themselves (a grid row of cards) is tapped through those views.
+            bool covered = view != null && new Element[] { view }.Concat(((IElementController)view).Descendants()).OfType<View>().Any(v => v.GestureRecognizers.Count > 0);
+            list.Add(new ScreenItem(kind, text, depth, cell, cell.IsEnabled && !covered ? tap : null));
             if (view != null)
                 Walk(view, depth + 1, list, true);
             foreach (var action in cell.ContextActions)
