@@ -91,6 +91,12 @@ namespace RecipeApp.Views
             {
                 await UpdateTable();
             }
+
+            // The header follows the rows as the handlers leave it: REMOVE ALL only while every row is saved.
+            if (IngredientList().Count > 0 && IngredientList().TrueForAll(obj => obj.IsSaved == true))
+                DisableAddAllIcon();
+            else
+                EnableAddAllIcon();
         }
 
         void SetupCharts()

@@ -179,9 +179,10 @@ namespace RecipeApp.Views
         {
             int timepassed = 0;
 
-            // Polls every 100 ms until the setter records a result. The result handler then swaps
-            // the page or shows the retry view, so this loop only waits.
-            while (!IsDownloaded.HasValue)
+            // Polls every 100 ms until the setter records a failure or the catalogue is marked present
+            // (the handler resets a success to null at once). The result handler then swaps the page
+            // or shows the retry view, so this loop only waits.
+            while (!IsDownloaded.HasValue && !Preferences.ContainsKey("FirstUse"))
             {
                 await Task.Delay(100);
                 timepassed += 100;
