@@ -65,11 +65,13 @@ namespace Xamarin.Forms
         public void BeginInvokeOnMainThread(Action action) => Looper.Main.Post(action);
         public Ticker CreateTicker() => new LooperTicker();
 
+        /// <summary>A timer ends with the app that started it (a new start is a new process).</summary>
         public void StartTimer(TimeSpan interval, Func<bool> callback)
         {
+            var app = Application.Current;
             Looper.Main.PostDelayed(interval, () =>
             {
-                if (callback())
+                if (app == Application.Current && callback())
                     StartTimer(interval, callback);
             });
         }
@@ -224,6 +226,17 @@ namespace Xamarin.Forms.Platform.Android
             lock (gate)
             {
                 delayed.Add(new KeyValuePair<DateTime, Action>(DateTime.UtcNow + delay, action));
+                Monitor.PulseAll(gate);
+            }
+        }
+
+        /// <summary>Lets the time pass for delayed work at once: what falls due within it runs now.</summary>
+        internal void Advance(TimeSpan time)
+        {
+            lock (gate)
+            {
+                for (int i = 0; i < delayed.Count; i++)
+                    delayed[i] = new KeyValuePair<DateTime, Action>(delayed[i].Key - time, delayed[i].Value);
                 Monitor.PulseAll(gate);
             }
         }

@@ -144,6 +144,9 @@ namespace Xamarin.Forms.Platform.Android
             }
         }
 
+        /// <summary>The phone's clock moves on by the given time for the app's timers and delayed work, with no real wait.</summary>
+        public static void AdvanceClock(TimeSpan time) => Looper.Main.Advance(time);
+
         /// <summary>Waits until the UI thread has had nothing to do for the given quiet time (or the timeout passes).</summary>
         public static void WaitIdle(int quietMilliseconds = 300, int timeoutMilliseconds = 15000)
         {

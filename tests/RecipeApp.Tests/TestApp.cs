@@ -29,6 +29,7 @@ namespace RecipeApp.Tests
         public static int RatingPrompts;
 
         static ParseServer.Server server;
+        static string serverUri;
 
         class Platform : IPackageName, IFileHelper, IMessage, IAppRating
         {
@@ -84,13 +85,16 @@ namespace RecipeApp.Tests
                 int port = ((IPEndPoint)listener.LocalEndpoint).Port;
                 listener.Stop();
                 server = ParseServer.Server.Start(port);
-                Environment.SetEnvironmentVariable("PARSE_SERVER_URI", $"http://127.0.0.1:{port}/parse");
+                serverUri = $"http://127.0.0.1:{port}/parse";
             }
             else if (!up && server != null)
             {
                 server.Stop();
                 server = null;
             }
+            // Set again each time: other tests point the client elsewhere.
+            if (up)
+                Environment.SetEnvironmentVariable("PARSE_SERVER_URI", serverUri);
         }
 
         // A new process has none of the app's static databases open.
