@@ -402,7 +402,10 @@ namespace Xamarin.Forms.Platform.Android
 
         static void OnNavigationRequested(object sender, NavigationRequestedEventArgs e)
         {
-            e.Task = Task.FromResult(true);
+            // As on a phone, the page transition ends on a later turn of the UI thread, not within the call.
+            var done = new TaskCompletionSource<bool>();
+            Looper.Main.Post(() => done.SetResult(true));
+            e.Task = done.Task;
             dirty = true;
         }
 
@@ -540,6 +543,11 @@ namespace Xamarin.Forms.Platform.Android
                 foreach (var row in NativeRows(Platform.GetRenderer(rendererOwner)))
                 {
                     list.Add(new ScreenItem("row", GroupText(row.Element), depth, row.Element, () => Touch(row.View)));
+                    // Native text shown beside the row's view in its native row (a tree row's expander).
+                    var nativeRow = (row.View.Parent as global::Android.Views.View)?.Parent as global::Android.Views.ViewGroup;
+                    for (int i = 0; nativeRow != null && i < nativeRow.ChildCount; i++)
+                        if (nativeRow.GetChildAt(i) is global::Android.Widget.TextView text && text.Visibility == global::Android.Views.ViewStates.Visible && !string.IsNullOrEmpty(text.Text))
+                            list.Add(new ScreenItem("tap", text.Text, depth + 1, text, () => Touch(text)));
                     Walk(row.Element, depth + 1, list, true);
                 }
                 return;

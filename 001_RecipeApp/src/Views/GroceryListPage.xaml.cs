@@ -41,6 +41,8 @@ namespace RecipeApp.Views
             List<Ingredients> ingredientlist = await App.GroceryListDatabase.GetIngredientsAsync();
             // The badge counts database rows, not tree nodes, so a group of three counts as three.
             App.BadgeManager.CountValue = ingredientlist.Count;
+            // Cleared again after the read: the first visit's tab change and OnAppearing both build the list.
+            treeview.Nodes.Clear();
             GenerateTreeView(ingredientlist);
 
             return true;
@@ -78,8 +80,7 @@ namespace RecipeApp.Views
             Syncfusion.TreeView.Engine.TreeViewNode bindingcontext = (Syncfusion.TreeView.Engine.TreeViewNode)image.BindingContext;
 
             // A group parent is a title-only node with no database row, so only its children are
-            // deleted before the parent node is removed. The badge count is not changed on this
-            // path.
+            // deleted before the parent node is removed; the badge drops by their count.
             if (bindingcontext.HasChildNodes)
             {
                 foreach (Syncfusion.TreeView.Engine.TreeViewNode node in bindingcontext.ChildNodes)
@@ -88,6 +89,7 @@ namespace RecipeApp.Views
                     await App.GroceryListDatabase.DeleteIngredientAsync(ingredients);
                 }
                 treeview.Nodes.Remove(bindingcontext);
+                App.BadgeManager.CountValue -= bindingcontext.ChildNodes.Count;
             }
             else if (bindingcontext.Level == 1)
             {
@@ -130,9 +132,15 @@ namespace RecipeApp.Views
             Syncfusion.TreeView.Engine.TreeViewNode checkNode = e.Node;
             Models.Ingredients content = (Models.Ingredients)checkNode.Content;
             // With Recursive check mode a group parent may raise this event too; its content is
-            // the title-only Ingredients built in GenerateTreeView.
+            // the title-only Ingredients built in GenerateTreeView, and its rows are its children,
+            // which the check reached.
             content.IngredientChecked = checkNode.IsChecked.Value;
             await App.GroceryListDatabase.UpdateIngredientAsync(content);
+            foreach (Syncfusion.TreeView.Engine.TreeViewNode node in checkNode.ChildNodes)
+            {
+                ((Models.Ingredients)node.Content).IngredientChecked = node.IsChecked.Value;
+                await App.GroceryListDatabase.UpdateIngredientAsync((Models.Ingredients)node.Content);
+            }
         }
 
         public bool GenerateTreeView(List<Models.Ingredients> ingredientlist)

@@ -80,11 +80,13 @@ namespace RecipeApp.Views
         }
 
         /// <summary>
-        /// Leaving the search field closes the popup.
+        /// Leaving the search field closes the popup, unless a selection or clearing closed it already
+        /// (the field also loses focus when its closed popup leaves the screen).
         /// </summary>
         private async void Handle_Unfocused(object sender, FocusEventArgs e)
         {
-            await PopupNavigation.Instance.PopAsync();
+            if (PopupNavigation.Instance.PopupStack.Contains(this))
+                await PopupNavigation.Instance.PopAsync();
         }
         #endregion
     }

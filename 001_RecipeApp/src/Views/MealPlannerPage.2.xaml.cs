@@ -117,7 +117,7 @@ namespace RecipeApp.Views
             // scale.
             if (fraction != "")
             {
-                rest = ingredient.Replace(fraction, "").Trim();
+                rest = ingredient.Remove(ingredient.IndexOf(fraction), fraction.Length).Trim();
             }
             else
             {

@@ -49,6 +49,8 @@ namespace RecipeApp.Views
             // Assigning a new list refreshes ItemsSource.Count, which the XAML triggers use to
             // show the "No Recipes Saved" prompt and hide the search bar.
             recipelistview.ItemsSource = await App.MyRecipesDatabase.GetRecipesAsync();
+            if (searchrecipelistview.IsVisible)
+                searchrecipelistview.ItemsSource = await App.MyRecipesDatabase.SearchRecipesAsync(MainSearchBar.Text);
         }
 
         async void Handle_TextChanged(object sender, TextChangedEventArgs e)

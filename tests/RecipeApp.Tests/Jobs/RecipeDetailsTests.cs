@@ -33,6 +33,8 @@ namespace RecipeApp.Tests.Jobs
         static string Badge() => PhoneScreen.Invoke(() =>
             TabBadge.GetBadgeText(((NavigationPage)PhoneScreen.Items.First(i => i.Kind == "tab" && i.Text.EndsWith("Groceries")).Target).RootPage));
 
+        static void Until(Func<bool> condition) => Assert.True(PhoneScreen.RunUntil(condition, TimeSpan.FromSeconds(10)));
+
         static async Task<int> Groceries() => (await App.GroceryListDatabase.GetIngredientsAsync()).Count;
 
         /// <summary>What the stand-ins print (the share sheet, an interstitial) while the action and the UI work after it run.</summary>
@@ -187,38 +189,29 @@ namespace RecipeApp.Tests.Jobs
         {
             TestApp.Install();
             OpenCurry();
+            // The rows and the header change as the database work ends, which WaitIdle does not wait for.
+            Until(() => PhoneScreen.Items.Any(i => i.Text == "addicon.png") && PhoneScreen.Find("ADD ALL TO GROCERY LIST") != null);
             int rows = PhoneScreen.Items.Count(i => i.Text == "addicon.png");
 
             PhoneScreen.Tap(PhoneScreen.Find("ADD ALL TO GROCERY LIST"));
-            PhoneScreen.WaitIdle();
-            Assert.Equal(rows, PhoneScreen.Items.Count(i => i.Text == "subtracticon.png"));
-            Assert.NotNull(PhoneScreen.Find("REMOVE ALL FROM GROCERY LIST"));
-            Assert.Equal(rows.ToString(), Badge());
+            Until(() => PhoneScreen.Items.Count(i => i.Text == "subtracticon.png") == rows && PhoneScreen.Find("REMOVE ALL FROM GROCERY LIST") != null && Badge() == rows.ToString());
             Assert.Equal(rows, await Groceries());
 
             // Opened again, the header still offers REMOVE ALL.
             PhoneScreen.Back();
             PhoneScreen.WaitIdle();
             PhoneScreen.Tap(PhoneScreen.Items.First(i => i.CanTap && i.Text.StartsWith(Curry)));
-            PhoneScreen.WaitIdle();
-            Assert.Equal(rows, PhoneScreen.Items.Count(i => i.Text == "subtracticon.png"));
-            Assert.NotNull(PhoneScreen.Find("REMOVE ALL FROM GROCERY LIST"));
+            Until(() => PhoneScreen.Items.Count(i => i.Text == "subtracticon.png") == rows && PhoneScreen.Find("REMOVE ALL FROM GROCERY LIST") != null);
 
             // One removed: the header offers ADD ALL again, which adds only that one.
             PhoneScreen.Tap(PhoneScreen.Items.Last(i => i.Text == "subtracticon.png"));
-            PhoneScreen.WaitIdle();
-            Assert.NotNull(PhoneScreen.Find("ADD ALL TO GROCERY LIST"));
-            Assert.Equal((rows - 1).ToString(), Badge());
+            Until(() => PhoneScreen.Find("ADD ALL TO GROCERY LIST") != null && Badge() == (rows - 1).ToString());
             PhoneScreen.Tap(PhoneScreen.Find("ADD ALL TO GROCERY LIST"));
-            PhoneScreen.WaitIdle();
-            Assert.Equal(rows.ToString(), Badge());
+            Until(() => PhoneScreen.Find("REMOVE ALL FROM GROCERY LIST") != null && Badge() == rows.ToString());
             Assert.Equal(rows, await Groceries());
 
             PhoneScreen.Tap(PhoneScreen.Find("REMOVE ALL FROM GROCERY LIST"));
-            PhoneScreen.WaitIdle();
-            Assert.Equal(rows, PhoneScreen.Items.Count(i => i.Text == "addicon.png"));
-            Assert.NotNull(PhoneScreen.Find("ADD ALL TO GROCERY LIST"));
-            Assert.Equal("0", Badge());
+            Until(() => PhoneScreen.Items.Count(i => i.Text == "addicon.png") == rows && PhoneScreen.Find("ADD ALL TO GROCERY LIST") != null && Badge() == "0");
             Assert.Equal(0, await Groceries());
         }
     }
