@@ -138,6 +138,7 @@ namespace RecipeApp.Views
                 {
                     ToolbarItems.First().IsEnabled = false;
                     await App.MealPlannerDatabase.DeleteAllRecipeAsync();
+                    await App.GroceryListDatabase.DeleteAllMealPlanIngredientAsync();
 
                     // Each week's list is replaced, not cleared, so the count of weeks stays the
                     // same for SetupView.

@@ -534,6 +534,7 @@ namespace RecipeApp.Views
         {
             var listitem = (RecipeModel)((MenuItem)sender).BindingContext;
             await App.MealPlannerDatabase.DeleteRecipeAsync(listitem);
+            await App.GroceryListDatabase.DeleteMealPlanIngredientAsync(ConcatIngredients(new Grouping<object, RecipeModel>(new[] { listitem }.GroupBy(r => (object)r.DayOfWeek).First())), listitem);
             await LoadRecipestoWeekList();
             var listofingredients = await App.GroceryListDatabase.GetIngredientsAsync();
             // After the delete, the badge is refreshed from the grocery list count.

@@ -141,6 +141,10 @@ namespace RecipeApp.Tests.Jobs
             PhoneScreen.Back();
             PhoneScreen.WaitIdle();
 
+            PhoneScreen.Tap(HeaderIcon("Monday", "addtolisticon"));
+            PhoneScreen.CurrentDialog.Choose("Add groceries for today");
+            Assert.True(PhoneScreen.RunUntil(() => App.GroceryListDatabase.GetIngredientsAsync().Result.Any(g => g.AssociatedRecipeName == name), TimeSpan.FromSeconds(5)));
+
             var monday = Rows("Monday");
             var delete = PhoneScreen.Items.SkipWhile(i => i.Target != monday[0].Target).First(i => i.Text == "Delete");
             PhoneScreen.Tap(delete);
@@ -148,6 +152,9 @@ namespace RecipeApp.Tests.Jobs
             Assert.DoesNotContain(Rows("Monday"), r => r.Text == name);
             Assert.Contains(Rows("Tuesday"), r => r.Text == name);
             Assert.DoesNotContain(Plan(), r => r.WeekNumber == 0 && r.DayOfWeek == "Monday" && r.Name == name);
+            // Its groceries for that day go with it; the day's other recipes keep theirs.
+            Assert.True(PhoneScreen.RunUntil(() => !App.GroceryListDatabase.GetIngredientsAsync().Result.Any(g => g.AssociatedRecipeName == name), TimeSpan.FromSeconds(5)));
+            Assert.Equal(App.GroceryListDatabase.GetIngredientsAsync().Result.Count, App.BadgeManager.CountValue);
             Assert.StartsWith("Monday  Calories " + Plan().FindAll(r => r.WeekNumber == 0 && r.DayOfWeek == "Monday").Sum(r => int.Parse(r.Calories)) + ",", Headers()[0].Text);
         }
 
@@ -162,7 +169,7 @@ namespace RecipeApp.Tests.Jobs
             PhoneScreen.WaitIdle();
             Assert.Equal("Add Recipe", PhoneScreen.CurrentPage.Title);
             PhoneScreen.Type(PhoneScreen.Items.First(i => i.Kind == "search"), "mousse");
-            PhoneScreen.WaitIdle();
+            Assert.True(PhoneScreen.RunUntil(() => PhoneScreen.Items.Any(i => i.Kind == "tap" && i.Text.StartsWith("Chocolate Avocado Mousse")), TimeSpan.FromSeconds(5)));
             PhoneScreen.Tap(PhoneScreen.Items.First(i => i.Kind == "tap" && i.Text.StartsWith("Chocolate Avocado Mousse")));
             PhoneScreen.CurrentDialog.Choose("Add to meal plan");
             Assert.True(PhoneScreen.RunUntil(() => Rows("Monday").Any(r => r.Text == "Chocolate Avocado Mousse"), TimeSpan.FromSeconds(5)));
@@ -173,7 +180,7 @@ namespace RecipeApp.Tests.Jobs
             PhoneScreen.Tap(HeaderIcon("Tuesday", "addallicon"));
             PhoneScreen.WaitIdle();
             PhoneScreen.Type(PhoneScreen.Items.First(i => i.Kind == "search"), "mousse");
-            PhoneScreen.WaitIdle();
+            Assert.True(PhoneScreen.RunUntil(() => PhoneScreen.Items.Any(i => i.Kind == "tap" && i.Text.StartsWith("Chocolate Avocado Mousse")), TimeSpan.FromSeconds(5)));
             PhoneScreen.Tap(PhoneScreen.Items.First(i => i.Kind == "tap" && i.Text.StartsWith("Chocolate Avocado Mousse")));
             PhoneScreen.CurrentDialog.Choose("View recipe details");
             PhoneScreen.WaitIdle();
@@ -221,12 +228,19 @@ namespace RecipeApp.Tests.Jobs
             PhoneScreen.WaitIdle();
             Assert.NotEmpty(Headers());
 
+            PhoneScreen.Tap(HeaderIcon("Monday", "addtolisticon"));
+            PhoneScreen.CurrentDialog.Choose("Add groceries for today");
+            Assert.True(PhoneScreen.RunUntil(() => App.BadgeManager.CountValue > 0, TimeSpan.FromSeconds(5)));
+
             PhoneScreen.Tap(PhoneScreen.Items.First(i => i.Kind == "toolbar" && i.Text == "refreshicon.png"));
             PhoneScreen.CurrentDialog.Choose("Ok");
             Assert.True(PhoneScreen.RunUntil(() => PhoneScreen.Find("< Create Plan >") != null, TimeSpan.FromSeconds(5)));
             Assert.DoesNotContain(PhoneScreen.Items, i => i.Kind == "toolbar");
             Assert.Empty(Plan());
             Assert.False(Preferences.ContainsKey("isMealPlanSet"));
+            // The plan's groceries go with it.
+            Assert.True(PhoneScreen.RunUntil(() => App.BadgeManager.CountValue == 0, TimeSpan.FromSeconds(5)));
+            Assert.Empty(App.GroceryListDatabase.GetIngredientsAsync().Result);
         }
     }
 }
