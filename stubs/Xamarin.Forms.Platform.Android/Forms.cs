@@ -247,6 +247,13 @@ namespace Xamarin.Forms.Platform.Android
 
         public override SynchronizationContext CreateCopy() => this;
 
+        /// <summary>Async void handlers of the app that have not ended yet (they may wait on work off the UI thread).</summary>
+        internal int Operations;
+
+        public override void OperationStarted() => Interlocked.Increment(ref Operations);
+
+        public override void OperationCompleted() => Interlocked.Decrement(ref Operations);
+
         /// <summary>Runs the function on the UI thread and waits for its result.</summary>
         internal T Invoke<T>(Func<T> function)
         {

@@ -151,7 +151,8 @@ namespace Xamarin.Forms.Platform.Android
         public static void WaitIdle(int quietMilliseconds = 300, int timeoutMilliseconds = 15000)
         {
             var end = DateTime.UtcNow.AddMilliseconds(timeoutMilliseconds);
-            while (DateTime.UtcNow < end && !(Looper.Main.IsIdle && (DateTime.UtcNow - Looper.Main.LastWork).TotalMilliseconds >= quietMilliseconds))
+            // A handler still running (say, on a database read) is not idle, unless it waits on the user's choice.
+            while (DateTime.UtcNow < end && !(Looper.Main.IsIdle && (Looper.Main.Operations == 0 || Dialogs.Count > 0) && (DateTime.UtcNow - Looper.Main.LastWork).TotalMilliseconds >= quietMilliseconds))
                 Thread.Sleep(20);
             ThrowCrash();
         }

@@ -24,7 +24,8 @@ namespace RecipeApp.Tests.Jobs
             PhoneScreen.Tap(PhoneScreen.Find("Main Dishes"));
             PhoneScreen.WaitIdle();
             PhoneScreen.Tap(PhoneScreen.Items.First(i => i.CanTap && i.Text.StartsWith(Curry)));
-            PhoneScreen.WaitIdle();
+            // The ingredient rows come once the grocery list has been read, which WaitIdle does not wait for.
+            Until(() => PhoneScreen.Items.Any(i => i.Text == "addicon.png" || i.Text == "subtracticon.png"));
             Assert.IsType<MealDetailPage>(PhoneScreen.CurrentPage);
         }
 
