@@ -75,15 +75,28 @@ namespace RecipeApp.Tests
             PhoneScreen.WaitIdle();
         }
 
+        /// <summary>
+        /// Waits until the screen shows what the condition asks; what the app does after a delay or
+        /// off the UI thread (database work) is waited for, not slept for.
+        /// </summary>
+        public static void Until(Func<bool> condition) => Xunit.Assert.True(PhoneScreen.RunUntil(condition, TimeSpan.FromSeconds(30)));
+
+        /// <summary>A port on this machine that nothing listens on.</summary>
+        public static int FreePort()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+
         /// <summary>Starts or stops the catalogue server stand-in.</summary>
         public static void ServerUp(bool up)
         {
             if (up && server == null)
             {
-                var listener = new TcpListener(IPAddress.Loopback, 0);
-                listener.Start();
-                int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-                listener.Stop();
+                int port = FreePort();
                 server = ParseServer.Server.Start(port);
                 serverUri = $"http://127.0.0.1:{port}/parse";
             }

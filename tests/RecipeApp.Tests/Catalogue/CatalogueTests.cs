@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Threading.Tasks;
 using Newtonsoft.Json.Linq;
 using RecipeApp.Data;
@@ -35,7 +33,7 @@ namespace RecipeApp.Tests.Catalogue
 
         static readonly List<JObject> Sample = JArray.Parse(File.ReadAllText(Path.Combine(ParseServer.Server.DefaultDataDirectory, "Vegan_Recipes.json"))).Cast<JObject>().ToList();
 
-        readonly int port = FreePort();
+        readonly int port = TestApp.FreePort();
         ParseServer.Server server;
 
         public CatalogueTests()
@@ -51,15 +49,6 @@ namespace RecipeApp.Tests.Catalogue
         {
             server.Stop();
             App.CacheDatabase.DeleteIngredientAsync().Wait();
-        }
-
-        static int FreePort()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
         }
 
         static void InitializeClient(string applicationId)

@@ -61,8 +61,6 @@ namespace RecipeApp.Tests.Jobs
         }
 
         /// <summary>Waits for what the app does after its database work.</summary>
-        static void Until(Func<bool> condition) => Assert.True(PhoneScreen.RunUntil(condition, TimeSpan.FromSeconds(10)));
-
         static bool[] Stored(string name) =>
             App.GroceryListDatabase.GetIngredientsAsync().Result.Where(i => i.Ingredient.EndsWith(name)).Select(i => i.IngredientChecked).ToArray();
 
@@ -107,7 +105,7 @@ namespace RecipeApp.Tests.Jobs
             Assert.Equal("New item: Enter a grocery item. []", PhoneScreen.Find("New item").Text);
             PhoneScreen.Type(PhoneScreen.Find("New item"), "oat milk");
             Tap(PhoneScreen.Find("Save"));
-            Until(() => Rows.Length == 1);
+            TestApp.Until(() => Rows.Length == 1);
             Tap(PhoneScreen.Find("plusicon.png"));
             PhoneScreen.Type(PhoneScreen.Find("New item"), "rice");
             Tap(PhoneScreen.Find("Cancel"));
@@ -132,7 +130,7 @@ namespace RecipeApp.Tests.Jobs
             Assert.Equal("This will clear all items from your list. Are you sure?", PhoneScreen.CurrentDialog.Title);
             Tap(PhoneScreen.Find("Clear grocery list"));
 
-            Until(() => Rows.Length == 0);
+            TestApp.Until(() => Rows.Length == 0);
             Assert.NotNull(PhoneScreen.Find("No Groceries"));
             Assert.Equal("0", Badge(page));
             Assert.Empty(App.GroceryListDatabase.GetIngredientsAsync().Result);
@@ -147,20 +145,20 @@ namespace RecipeApp.Tests.Jobs
             Tap(Check("2 cup flour"));
             Tap(Expander("2 cup flour"));
             Assert.Equal(new[] { "[x]  2 items  2 cup flour", "[x]  Bread  1/2 cup flour", "[x]  Cake  1 1/2 cup flour", "[ ]  Cake  2 onions" }, Rows);
-            Until(() => Stored("flour").SequenceEqual(new[] { true, true }));
+            TestApp.Until(() => Stored("flour").SequenceEqual(new[] { true, true }));
 
             // Unchecking one item makes the group mixed, so its "-" goes; checking it again checks the group.
             Tap(Check("Bread"));
             Assert.Null(Minus("2 cup flour"));
-            Until(() => Stored("flour").SequenceEqual(new[] { false, true }));
+            TestApp.Until(() => Stored("flour").SequenceEqual(new[] { false, true }));
             Tap(Check("Bread"));
             Assert.NotNull(Minus("2 cup flour"));
-            Until(() => Stored("flour").SequenceEqual(new[] { true, true }));
+            TestApp.Until(() => Stored("flour").SequenceEqual(new[] { true, true }));
 
             // Back on the tab the list is built from what was stored.
             PhoneScreen.SwitchTab(0);
             PhoneScreen.SwitchTab(2);
-            Until(() => Rows.Length == 2);
+            TestApp.Until(() => Rows.Length == 2);
             Tap(Expander("2 cup flour"));
             Assert.Equal(new[] { "[x]  Bread  1/2 cup flour", "[x]  Cake  1 1/2 cup flour" }, Rows.Skip(1).Take(2));
         }
@@ -176,17 +174,17 @@ namespace RecipeApp.Tests.Jobs
             Tap(Expander("3 cup flour"));
             Tap(Check("Pie"));
             Tap(Minus("Pie"));
-            Until(() => Rows.Length == 4);
+            TestApp.Until(() => Rows.Length == 4);
             Assert.Equal(new[] { "[ ]  Bread  1/2 cup flour", "[ ]  Cake  1 1/2 cup flour", "[ ]  Cake  2 onions" }, Rows.Skip(1));
             Assert.Equal("3", Badge(page));
 
             Tap(Check("3 cup flour"));
             Tap(Minus("3 cup flour"));
-            Until(() => Rows.Length == 1);
+            TestApp.Until(() => Rows.Length == 1);
             Tap(Check("onions"));
             Tap(Minus("onions"));
 
-            Until(() => Rows.Length == 0);
+            TestApp.Until(() => Rows.Length == 0);
             Assert.NotNull(PhoneScreen.Find("No Groceries"));
             Assert.Equal("0", Badge(page));
             Assert.Empty(App.GroceryListDatabase.GetIngredientsAsync().Result);

@@ -67,9 +67,6 @@ namespace RecipeApp.Tests.Jobs
             PhoneScreen.WaitIdle();
         }
 
-        // What the app does after a delay or off the UI thread is waited for, not slept for.
-        static void Until(Func<bool> shown) => Assert.True(PhoneScreen.RunUntil(shown, TimeSpan.FromSeconds(30)));
-
         static bool PlanMade => Preferences.Get("isMealPlanSet", false);
 
         [Fact]
@@ -142,13 +139,13 @@ namespace RecipeApp.Tests.Jobs
             for (int start = 1; start <= 2; start++)
             {
                 SwitchTab(2);
-                Until(() => Printed(Interstitial) == start);
+                TestApp.Until(() => Printed(Interstitial) == start);
                 Assert.IsType<GroceryListPage>(PhoneScreen.CurrentPage);
                 TestApp.Restart();
             }
 
             SwitchTab(2);
-            Until(() => PhoneScreen.CurrentPage is SubscriptionDetailsPage);
+            TestApp.Until(() => PhoneScreen.CurrentPage is SubscriptionDetailsPage);
             Tap("closeicon2.png");
 
             Assert.IsType<HomePage>(PhoneScreen.CurrentPage);
@@ -162,7 +159,7 @@ namespace RecipeApp.Tests.Jobs
             SwitchTab(4);
             Tap("< Create Plan >");
             Assert.Equal(1, Printed(Interstitial));
-            Until(() => PlanMade);
+            TestApp.Until(() => PlanMade);
 
             Install(starts: 3);
             SwitchTab(4);
@@ -184,7 +181,7 @@ namespace RecipeApp.Tests.Jobs
             PhoneScreen.WaitIdle();
             Assert.Null(PhoneScreen.CurrentDialog);
             PhoneScreen.AdvanceClock(TimeSpan.FromSeconds(10));
-            Until(() => PhoneScreen.CurrentDialog != null);
+            TestApp.Until(() => PhoneScreen.CurrentDialog != null);
             Assert.Equal(RatingPrompt, PhoneScreen.Items[0].Text);
             PhoneScreen.CurrentDialog.Choose("Maybe later");
 
@@ -214,7 +211,7 @@ namespace RecipeApp.Tests.Jobs
             Assert.IsType<GroceryListPage>(PhoneScreen.CurrentPage);
             SwitchTab(4);
             Tap("< Create Plan >");
-            Until(() => PlanMade);
+            TestApp.Until(() => PlanMade);
             Assert.IsType<MealPlannerPage>(PhoneScreen.CurrentPage);
             Assert.Equal(0, Printed(Interstitial));
         }

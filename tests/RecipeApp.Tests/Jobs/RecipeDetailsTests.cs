@@ -25,7 +25,7 @@ namespace RecipeApp.Tests.Jobs
             PhoneScreen.WaitIdle();
             PhoneScreen.Tap(PhoneScreen.Items.First(i => i.CanTap && i.Text.StartsWith(Curry)));
             // The ingredient rows come once the grocery list has been read, which WaitIdle does not wait for.
-            Until(() => PhoneScreen.Items.Any(i => i.Text == "addicon.png" || i.Text == "subtracticon.png"));
+            TestApp.Until(() => PhoneScreen.Items.Any(i => i.Text == "addicon.png" || i.Text == "subtracticon.png"));
             Assert.IsType<MealDetailPage>(PhoneScreen.CurrentPage);
         }
 
@@ -33,8 +33,6 @@ namespace RecipeApp.Tests.Jobs
 
         static string Badge() => PhoneScreen.Invoke(() =>
             TabBadge.GetBadgeText(((NavigationPage)PhoneScreen.Items.First(i => i.Kind == "tab" && i.Text.EndsWith("Groceries")).Target).RootPage));
-
-        static void Until(Func<bool> condition) => Assert.True(PhoneScreen.RunUntil(condition, TimeSpan.FromSeconds(10)));
 
         static async Task<int> Groceries() => (await App.GroceryListDatabase.GetIngredientsAsync()).Count;
 
@@ -191,28 +189,28 @@ namespace RecipeApp.Tests.Jobs
             TestApp.Install();
             OpenCurry();
             // The rows and the header change as the database work ends, which WaitIdle does not wait for.
-            Until(() => PhoneScreen.Items.Any(i => i.Text == "addicon.png") && PhoneScreen.Find("ADD ALL TO GROCERY LIST") != null);
+            TestApp.Until(() => PhoneScreen.Items.Any(i => i.Text == "addicon.png") && PhoneScreen.Find("ADD ALL TO GROCERY LIST") != null);
             int rows = PhoneScreen.Items.Count(i => i.Text == "addicon.png");
 
             PhoneScreen.Tap(PhoneScreen.Find("ADD ALL TO GROCERY LIST"));
-            Until(() => PhoneScreen.Items.Count(i => i.Text == "subtracticon.png") == rows && PhoneScreen.Find("REMOVE ALL FROM GROCERY LIST") != null && Badge() == rows.ToString());
+            TestApp.Until(() => PhoneScreen.Items.Count(i => i.Text == "subtracticon.png") == rows && PhoneScreen.Find("REMOVE ALL FROM GROCERY LIST") != null && Badge() == rows.ToString());
             Assert.Equal(rows, await Groceries());
 
             // Opened again, the header still offers REMOVE ALL.
             PhoneScreen.Back();
             PhoneScreen.WaitIdle();
             PhoneScreen.Tap(PhoneScreen.Items.First(i => i.CanTap && i.Text.StartsWith(Curry)));
-            Until(() => PhoneScreen.Items.Count(i => i.Text == "subtracticon.png") == rows && PhoneScreen.Find("REMOVE ALL FROM GROCERY LIST") != null);
+            TestApp.Until(() => PhoneScreen.Items.Count(i => i.Text == "subtracticon.png") == rows && PhoneScreen.Find("REMOVE ALL FROM GROCERY LIST") != null);
 
             // One removed: the header offers ADD ALL again, which adds only that one.
             PhoneScreen.Tap(PhoneScreen.Items.Last(i => i.Text == "subtracticon.png"));
-            Until(() => PhoneScreen.Find("ADD ALL TO GROCERY LIST") != null && Badge() == (rows - 1).ToString());
+            TestApp.Until(() => PhoneScreen.Find("ADD ALL TO GROCERY LIST") != null && Badge() == (rows - 1).ToString());
             PhoneScreen.Tap(PhoneScreen.Find("ADD ALL TO GROCERY LIST"));
-            Until(() => PhoneScreen.Find("REMOVE ALL FROM GROCERY LIST") != null && Badge() == rows.ToString());
+            TestApp.Until(() => PhoneScreen.Find("REMOVE ALL FROM GROCERY LIST") != null && Badge() == rows.ToString());
             Assert.Equal(rows, await Groceries());
 
             PhoneScreen.Tap(PhoneScreen.Find("REMOVE ALL FROM GROCERY LIST"));
-            Until(() => PhoneScreen.Items.Count(i => i.Text == "addicon.png") == rows && PhoneScreen.Find("ADD ALL TO GROCERY LIST") != null && Badge() == "0");
+            TestApp.Until(() => PhoneScreen.Items.Count(i => i.Text == "addicon.png") == rows && PhoneScreen.Find("ADD ALL TO GROCERY LIST") != null && Badge() == "0");
             Assert.Equal(0, await Groceries());
         }
     }

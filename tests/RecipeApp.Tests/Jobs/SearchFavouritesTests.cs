@@ -12,15 +12,11 @@ namespace RecipeApp.Tests.Jobs
     /// </summary>
     public class SearchFavouritesTests
     {
-        static readonly TimeSpan Wait = TimeSpan.FromSeconds(10);
-
         /// <summary>The names on the recipe cards of a search's results.</summary>
         static string[] Cards() => PhoneScreen.Items.Where(i => i.Kind == "tap" && i.Text.Contains("  Cal: "))
             .Select(i => i.Text.Substring(0, i.Text.IndexOf("  Cal: "))).OrderBy(t => t).ToArray();
 
         static string[] Rows() => PhoneScreen.Items.Where(i => i.Kind == "row").Select(i => i.Text).ToArray();
-
-        static void Until(Func<bool> condition) => Assert.True(PhoneScreen.RunUntil(condition, Wait));
 
         [Fact]
         public void A_keyword_finds_recipes_by_name_or_ingredient_else_No_Results_clearing_shows_the_suggestions_and_a_result_opens()
@@ -30,10 +26,10 @@ namespace RecipeApp.Tests.Jobs
 
             // "avocado" is in the tacos' ingredients and in the mousse's name.
             PhoneScreen.Type(PhoneScreen.Find("[Search recipes and ingredients]"), "avocado");
-            Until(() => Cards().SequenceEqual(new[] { "Black Bean Tacos", "Chocolate Avocado Mousse" }));
+            TestApp.Until(() => Cards().SequenceEqual(new[] { "Black Bean Tacos", "Chocolate Avocado Mousse" }));
 
             PhoneScreen.Type(PhoneScreen.Find("[avocado]"), "quinoa");
-            Until(() => PhoneScreen.Find("No Results") != null && Cards().Length == 0);
+            TestApp.Until(() => PhoneScreen.Find("No Results") != null && Cards().Length == 0);
 
             PhoneScreen.Type(PhoneScreen.Find("[quinoa]"), "");
             Assert.Null(PhoneScreen.Find("No Results"));
@@ -41,9 +37,9 @@ namespace RecipeApp.Tests.Jobs
             Assert.NotNull(PhoneScreen.Find("Add Ingredient"));
 
             PhoneScreen.Type(PhoneScreen.Find("[Search recipes and ingredients]"), "tacos");
-            Until(() => Cards().SequenceEqual(new[] { "Black Bean Tacos" }));
+            TestApp.Until(() => Cards().SequenceEqual(new[] { "Black Bean Tacos" }));
             PhoneScreen.Tap(PhoneScreen.Items.First(i => i.Kind == "tap" && i.Text.StartsWith("Black Bean Tacos")));
-            Until(() => PhoneScreen.CurrentPage is MealDetailPage && PhoneScreen.Find("8 corn tortillas") != null);
+            TestApp.Until(() => PhoneScreen.CurrentPage is MealDetailPage && PhoneScreen.Find("8 corn tortillas") != null);
         }
 
         [Fact]
@@ -57,16 +53,16 @@ namespace RecipeApp.Tests.Jobs
             PhoneScreen.Type(PhoneScreen.Find("[Search ingredients]"), "MAPLE");
             Assert.Equal(new[] { "Maple syrup" }, Rows());
             PhoneScreen.Tap(PhoneScreen.Find("Maple syrup"));
-            Until(() => PhoneScreen.CurrentPage is SearchPage && PhoneScreen.Items.Any(i => i.Kind == "tap" && i.Text == "Maple syrup"));
+            TestApp.Until(() => PhoneScreen.CurrentPage is SearchPage && PhoneScreen.Items.Any(i => i.Kind == "tap" && i.Text == "Maple syrup"));
 
             // Kept across starts.
             TestApp.Restart();
             PhoneScreen.SwitchTab(1);
-            Until(() => PhoneScreen.Items.Any(i => i.Kind == "tap" && i.Text == "Maple syrup"));
+            TestApp.Until(() => PhoneScreen.Items.Any(i => i.Kind == "tap" && i.Text == "Maple syrup"));
             Assert.Equal(new[] { "Maple syrup" }, App.IngredientDatabase.GetIngredientsAsync().Result.Select(i => i.Name));
 
             PhoneScreen.Tap(PhoneScreen.Items.First(i => i.Kind == "tap" && i.Text == "Maple syrup"));
-            Until(() => PhoneScreen.Find("[Maple syrup]") != null
+            TestApp.Until(() => PhoneScreen.Find("[Maple syrup]") != null
                 && Cards().SequenceEqual(new[] { "Chocolate Avocado Mousse", "Maple Glazed Brussels Sprouts", "Overnight Oats with Berries" }));
 
             // Clearing the popup's text closes it with no tag added; the search bar searches as before.
@@ -76,7 +72,7 @@ namespace RecipeApp.Tests.Jobs
             PhoneScreen.Type(PhoneScreen.Find("[tofu]"), "");
             Assert.IsType<SearchPage>(PhoneScreen.CurrentPage);
             PhoneScreen.Type(PhoneScreen.Find("[Search recipes and ingredients]"), "lentil");
-            Until(() => Cards().SequenceEqual(new[] { "Red Lentil Soup" }));
+            TestApp.Until(() => Cards().SequenceEqual(new[] { "Red Lentil Soup" }));
             Assert.Single(App.IngredientDatabase.GetIngredientsAsync().Result);
         }
 
@@ -88,20 +84,20 @@ namespace RecipeApp.Tests.Jobs
                 App.MyRecipesDatabase.SaveRecipeAsync(recipe).Wait();
 
             PhoneScreen.SwitchTab(3);
-            Until(() => Rows().OrderBy(t => t).SequenceEqual(new[] { "Black Bean Tacos", "Chocolate Avocado Mousse" }));
+            TestApp.Until(() => Rows().OrderBy(t => t).SequenceEqual(new[] { "Black Bean Tacos", "Chocolate Avocado Mousse" }));
 
             PhoneScreen.Type(PhoneScreen.Find("[Search my recipes]"), "mousse");
-            Until(() => Rows().SequenceEqual(new[] { "Chocolate Avocado Mousse" }));
+            TestApp.Until(() => Rows().SequenceEqual(new[] { "Chocolate Avocado Mousse" }));
 
             // Deleted from the filtered list.
             PhoneScreen.Tap(PhoneScreen.Items.First(i => i.Kind == "action" && i.Text == "Delete"));
-            Until(() => Rows().Length == 0 && PhoneScreen.Find("No Results") != null);
+            TestApp.Until(() => Rows().Length == 0 && PhoneScreen.Find("No Results") != null);
             Assert.Equal(new[] { "Black Bean Tacos" }, App.MyRecipesDatabase.GetRecipesAsync().Result.Select(r => r.Name));
 
             PhoneScreen.Type(PhoneScreen.Find("[mousse]"), "");
             Assert.Equal(new[] { "Black Bean Tacos" }, Rows());
             PhoneScreen.Tap(PhoneScreen.Find("Black Bean Tacos"));
-            Until(() => PhoneScreen.CurrentPage is MealDetailPage && PhoneScreen.Find("8 corn tortillas") != null);
+            TestApp.Until(() => PhoneScreen.CurrentPage is MealDetailPage && PhoneScreen.Find("8 corn tortillas") != null);
         }
     }
 }
