@@ -127,7 +127,7 @@ namespace Xamarin.Forms
             }
         }
 
-        public IIsolatedStorageFile GetUserStoreForApplication() => throw new NotSupportedException("No isolated storage on this platform stand-in.");
+        public IIsolatedStorageFile GetUserStoreForApplication() => new AppStorageFile();
         public void OpenUriAction(Uri uri) => Console.WriteLine("open " + uri);
         public void QuitApplication() => PhoneScreen.Quit();
 
@@ -158,6 +158,25 @@ namespace Xamarin.Forms
             }
             return new SizeRequest(new Size(width, lines * 20 + (view is Button ? 28 : 0)));
         }
+    }
+
+    /// <summary>The app's own file store, as a phone gives each app one (Forms keeps its image cache there): a folder under
+    /// local application data, which the path follows on every call.</summary>
+    class AppStorageFile : IIsolatedStorageFile
+    {
+        static string Full(string path) => Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "isolated-storage", path);
+
+        public Task CreateDirectoryAsync(string path)
+        {
+            Directory.CreateDirectory(Full(path));
+            return Task.CompletedTask;
+        }
+
+        public Task<bool> GetDirectoryExistsAsync(string path) => Task.FromResult(Directory.Exists(Full(path)));
+        public Task<bool> GetFileExistsAsync(string path) => Task.FromResult(File.Exists(Full(path)));
+        public Task<DateTimeOffset> GetLastWriteTimeAsync(string path) => Task.FromResult(new DateTimeOffset(File.GetLastWriteTimeUtc(Full(path))));
+        public Task<Stream> OpenFileAsync(string path, FileMode mode, FileAccess access) => OpenFileAsync(path, mode, access, FileShare.Read);
+        public Task<Stream> OpenFileAsync(string path, FileMode mode, FileAccess access, FileShare share) => Task.FromResult<Stream>(new FileStream(Full(path), mode, access, share));
     }
 
     /// <summary>Animation ticks: every 16 ms on the UI thread while Forms has animations running.</summary>
