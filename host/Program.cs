@@ -61,8 +61,8 @@ namespace RecipeHost
                 }
                 catch (InvalidOperationException e)
                 {
+                    // Shown once; the next command is read as usual.
                     Console.WriteLine("! " + e.Message);
-                    continue;
                 }
                 Console.Write("> ");
                 var line = Console.ReadLine();
