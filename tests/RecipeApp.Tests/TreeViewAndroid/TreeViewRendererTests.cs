@@ -1,6 +1,8 @@
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Linq;
 using System.Threading;
+using Android.App;
 using Syncfusion.TreeView.Engine;
 using Syncfusion.XForms.TreeView;
 using Xamarin.Forms;
@@ -30,6 +32,17 @@ namespace RecipeApp.Tests.TreeViewAndroid
             Assert.Equal(new[] { "Fruits", "Apple", "Pear", "Williams", "Vegetables", "Leek" }, screen.Names);
             Assert.Equal(new[] { 0, 40, 80, 120, 160, 200 }, screen.Rows.Select(row => row.Element.Top));
             Assert.Equal(new[] { 0, 30, 30, 60, 0, 30 }, screen.Rows.Select(row => row.TreeNodeView.Left));
+        });
+
+        [Fact]
+        public void TheScrollViewFillsATreeViewLaidOutBelowTheTopOfItsParent() => OnUiThread(() =>
+        {
+            var screen = new TreeViewScreen(Groceries());
+
+            screen.Native.Layout(0, 100, 360, 400);
+
+            var scrollView = screen.Native.ExtendedScrollView;
+            Assert.Equal(new[] { 0, 0, 360, 300 }, new[] { scrollView.Left, scrollView.Top, scrollView.Width, scrollView.Height });
         });
 
         [Theory]
@@ -198,6 +211,17 @@ namespace RecipeApp.Tests.TreeViewAndroid
 
             treeView.Nodes.Clear();
             Assert.Empty(screen.Names);
+        });
+
+        [Fact]
+        public void AChildItemsSourceChangeBeforeTheTreeViewIsInAWindowIsLeftToItsLoad() => OnUiThread(() =>
+        {
+            var treeView = new Syncfusion.Android.TreeView.SfTreeView(new Activity());
+            treeView.Nodes.Add(Node("Fruits"));
+
+            ((ITreeCollectionView)treeView).ChildItemsSourceChanged(treeView.Nodes[0], 0, 2, new PropertyChangedEventArgs("ChildItemsSource"));
+
+            Assert.False(treeView.IsViewLoaded);
         });
 
         [Fact]

@@ -115,7 +115,11 @@ namespace Syncfusion.Android.TreeView
                         treeView.SelectionController.HandleTouchInteraction(TouchGesture.Tap, TreeViewItemInfo, actualPoint, IsTappedOnExpander);
                 }
                 else
+                {
+                    // The double tap takes both taps, so the next tap starts afresh.
+                    previousClickTime = 0;
                     treeView.SelectionController.HandleTouchInteraction(TouchGesture.DoubleTap, TreeViewItemInfo, actualPoint, IsTappedOnExpander);
+                }
             }
             else if (isLongpressed && !longClickStarted)
                 treeView.SelectionController.HandleTouchInteraction(TouchGesture.Hold, TreeViewItemInfo, actualPoint, false);

@@ -1085,6 +1085,9 @@ namespace Syncfusion.Android.TreeView
         /// <param name="e">The new property change event argument</param>
         void ITreeCollectionView.ChildItemsSourceChanged(TreeViewNode node, int oldChildNodesCount, int newChildNodesCount, PropertyChangedEventArgs e)
         {
+            if (!IsViewLoaded || IsInDisposing)
+                return;
+
             // A node's children start on the line after the node itself, hence the +1. For
             // example, a node on line 5 has its children begin at line 6.
             int nodeLineIndex = View.RootNode.IndexOf(node) + 1;
@@ -1274,10 +1277,10 @@ namespace Syncfusion.Android.TreeView
 
         protected override void OnLayout(bool changed, int left, int top, int right, int bottom)
         {
-            // The scroll view takes the whole area. Its height is bottom − top, which is the
-            // parent's height.
+            // The scroll view takes the whole area, in this view's own coordinates. Its height is
+            // bottom − top, which is this view's height.
             if (this.ExtendedScrollView != null)
-                this.ExtendedScrollView.Layout(left, top, right, bottom - top);
+                this.ExtendedScrollView.Layout(0, 0, right - left, bottom - top);
         }
 
         #endregion
@@ -1502,7 +1505,7 @@ namespace Syncfusion.Android.TreeView
 
             this.LayoutManager.ResetTreeViewItems(ItemType.Node, false);
 
-            if (this.Nodes.Count > 0 && this.SelectedItems.Count > 0 && this.ItemsSource == null)
+            if (this.Nodes.Count > 0 && this.SelectedItems.Count > 0)
             {
                 this.LayoutManager.UpdateSelectedItems();
                 TreeView.Control.Helpers.TreeViewHelper.InvalidateForceLayout(this.TreeNodeContainer);

@@ -99,7 +99,7 @@ namespace Syncfusion.Android.TreeView
                     else if (child == ContentView)
                         child.Layout(0, 0, Width - expanderWidth, itemHeight);
                     else
-                        child.Layout(Width - (2 * expanderWidth), 0, 0, itemHeight);
+                        child.Layout(0, 0, Width - (2 * expanderWidth), itemHeight);
                 }
             }
             else
