@@ -366,7 +366,7 @@ namespace RecipeApp.Helpers
                         {
                             new MealRequiredModel
                             {
-                                Category = "High-Fiber Breakfast and Brunch Recipes",
+                                Category = "Low-Calorie Breakfast and Brunch Recipes",
                                 DayQuantity = 2
                             }
                         };
@@ -2760,7 +2760,7 @@ namespace RecipeApp.Helpers
                 new MainMenuModel
                 {
                     Image = "gourmet_salad.jpg",
-                    QueryName = "Secure Connection Failed",
+                    QueryName = "Gourmet Salad Recipes",
                     Title ="Salads"
                 },
             };
@@ -2895,7 +2895,7 @@ namespace RecipeApp.Helpers
                 new MainMenuModel
                 {
                     Image = "pasta_salad.jpg",
-                    QueryName = "CLICK TO START SKIPPING ADS",
+                    QueryName = "Pasta Salad Recipes",
                     Title ="Salads"
                 },
                 new MainMenuModel
