@@ -128,7 +128,9 @@ namespace RecipeApp.Views
 
                 // Load main page
 
-                if (Connectivity.NetworkAccess == NetworkAccess.None)
+                // The retry view is up when the first download already failed while the pictures
+                // were shown; no download runs then, so nothing would end a wait.
+                if (Connectivity.NetworkAccess == NetworkAccess.None || nointernetstack.Opacity > 0)
                 {
                     // No internet
                     await mainstack.FadeTo(0, 100);
@@ -169,9 +171,12 @@ namespace RecipeApp.Views
             indicatorlabel.Text = "Please give us a moment. We are preparing the app for you.";
             await indicatorstack.FadeTo(1, 100);
 
-            // Starts a new download. SettingUp then waits on the same IsDownloaded flag the
-            // download sets.
-            SetupDatabase();
+            // Starts a new download, unless the catalogue came before the network went. SettingUp
+            // then waits on the same IsDownloaded flag the download sets.
+            if (Preferences.ContainsKey("FirstUse"))
+                IsDownloaded = true;
+            else
+                SetupDatabase();
             await SettingUp();
         }
 

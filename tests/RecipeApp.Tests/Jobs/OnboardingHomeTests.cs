@@ -30,6 +30,9 @@ namespace RecipeApp.Tests.Jobs
             for (int i = 0; i < 3; i++)
                 PhoneScreen.Tap(PhoneScreen.Find("< Next >"));
             PhoneScreen.Tap(PhoneScreen.Find("< Get Started >"));
+            // The download failed while the pictures were shown: nothing is waited for.
+            PhoneScreen.WaitIdle();
+            Assert.DoesNotContain(PhoneScreen.Items, i => i.Text.StartsWith("Please give us a moment") || i.Text == "Finishing up...");
             Assert.True(PhoneScreen.RunUntil(() => PhoneScreen.Find("Oops! Something went wrong.") != null && PhoneScreen.Find("< Try Again >") != null, TimeSpan.FromSeconds(10)));
 
             // Still down: the retry fails back to the same view.
@@ -46,6 +49,27 @@ namespace RecipeApp.Tests.Jobs
             var quiet = Stopwatch.StartNew();
             PhoneScreen.WaitIdle();
             Assert.True(quiet.Elapsed < TimeSpan.FromSeconds(5));
+        }
+
+        [Fact]
+        public void Try_Again_opens_the_tabs_when_the_catalogue_came_before_the_network_went()
+        {
+            TestApp.Install(firstStart: true);
+            Assert.True(Preferences.ContainsKey("FirstUse"));
+            try
+            {
+                Environment.SetEnvironmentVariable("ESSENTIALS_NETWORK_ACCESS", "None");
+                for (int i = 0; i < 3; i++)
+                    PhoneScreen.Tap(PhoneScreen.Find("< Next >"));
+                PhoneScreen.Tap(PhoneScreen.Find("< Get Started >"));
+                Assert.True(PhoneScreen.RunUntil(() => PhoneScreen.Find("< Try Again >") != null, TimeSpan.FromSeconds(10)));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("ESSENTIALS_NETWORK_ACCESS", null);
+            }
+            PhoneScreen.Tap(PhoneScreen.Find("< Try Again >"));
+            Assert.True(PhoneScreen.RunUntil(() => PhoneScreen.CurrentPage is HomePage, TimeSpan.FromSeconds(10)));
         }
 
         [Fact]
