@@ -205,7 +205,7 @@ namespace RecipeApp.Views
                 // The extracted fraction is removed from the text so the same ingredient from
                 // different recipes matches on IngredientText; with no fraction the full text is
                 // kept.
-                string ingredienttext = fraction != "" ? ingredient.Ingredient.Replace(fraction, "").Trim() : ingredient.Ingredient;
+                string ingredienttext = fraction != "" ? ingredient.Ingredient.Remove(ingredient.Ingredient.IndexOf(fraction), fraction.Length).Trim() : ingredient.Ingredient;
                 // Measurement and IngredientText are written back onto the same objects from the
                 // database list, so the returned list shares them with the input.
                 ingredient.Measurement = decimalconvert;

@@ -217,21 +217,21 @@ namespace RecipeApp.Views
 
             //Sodium
             DailyValueData.SodiumDVUsed = DailyValuePercentageCalculator.PercentageCalculator(recipedata.Sodium, TotalDailyValue.SodiumDailyTotal, TotalDailyValue.SodiumMeasurement);
-            // Remaining is 100 minus used, so a recipe above its daily value gives a negative
-            // remainder; for example 130% used gives -30 for that pie slice.
-            DailyValueData.SodiumDVLeft = 100 - DailyValueData.SodiumDVUsed;
+            // Remaining is 100 minus used, and none when a recipe is at or above its daily value;
+            // for example 130% used leaves 0 for that pie slice.
+            DailyValueData.SodiumDVLeft = Math.Max(0, 100 - DailyValueData.SodiumDVUsed);
 
             //Fat
             DailyValueData.FatDVUsed = DailyValuePercentageCalculator.PercentageCalculator(recipedata.Fat, TotalDailyValue.FatDailyTotal, TotalDailyValue.FatMeasurement);
-            DailyValueData.FatDVLeft = 100 - DailyValueData.FatDVUsed;
+            DailyValueData.FatDVLeft = Math.Max(0, 100 - DailyValueData.FatDVUsed);
 
             //Carbs
             DailyValueData.CarbsDVUsed = DailyValuePercentageCalculator.PercentageCalculator(recipedata.Carbohydrates, TotalDailyValue.CarbsDailyTotal, TotalDailyValue.CarbsMeasurement);
-            DailyValueData.CarbsDVLeft = 100 - DailyValueData.CarbsDVUsed;
+            DailyValueData.CarbsDVLeft = Math.Max(0, 100 - DailyValueData.CarbsDVUsed);
 
             //Fiber
             DailyValueData.FiberDVUsed = DailyValuePercentageCalculator.PercentageCalculator(recipedata.Fiber, TotalDailyValue.FiberDailyTotal, TotalDailyValue.FiberMeasurement);
-            DailyValueData.FiberDVLeft = 100 - DailyValueData.FiberDVUsed;
+            DailyValueData.FiberDVLeft = Math.Max(0, 100 - DailyValueData.FiberDVUsed);
 
             return DailyValueData;
         }

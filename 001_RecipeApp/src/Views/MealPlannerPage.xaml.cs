@@ -88,11 +88,10 @@ namespace RecipeApp.Views
 
                 await RecipePicker(recipes, macrotouse, i);
 
-                // The slot is re-filled with the "typical" macro ranges when it is still below
-                // target + 100. With the 2000 default, that means below 2100. MealSelector already
-                // refuses any recipe that would reach target + 100, so this second pass almost
-                // always runs.
-                if (RecipesPerWeek[i].Sum(x => Convert.ToInt16(x.Calories)) < (int)caloriepicker.SelectedItem + 100)
+                // The slot is topped up with the "typical" macro ranges only when the chosen diet
+                // left it short of the point where MealSelector stops (within 50 of the target).
+                // With the 2000 default, that means below 1950.
+                if (RecipesPerWeek[i].Sum(x => Convert.ToInt16(x.Calories)) + 50 < (int)caloriepicker.SelectedItem)
                 {
                     macrotouse = DietMacro(checkbox1);
                     await RecipePicker(recipes, macrotouse, i);

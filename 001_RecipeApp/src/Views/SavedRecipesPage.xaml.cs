@@ -19,6 +19,10 @@ namespace RecipeApp.Views
 
 		async void Handle_ItemSelected(object sender, SelectedItemChangedEventArgs e)
 		{
+            // Reloading the list clears the selection, which raises this with no item.
+            if (e.SelectedItem == null)
+                return;
+
             //Send the user to recipe page
             var mealDetailPage = new MealDetailPage((RecipeModel)e.SelectedItem, false);
             await Navigation.PushAsync(mealDetailPage);
