@@ -542,6 +542,10 @@ namespace RecipeApp.Views
 
         private async void Handle_SelectedItem(object sender, SelectedItemChangedEventArgs e)
         {
+            // Reloading a week's list clears the selection, which raises this with no item.
+            if (e.SelectedItem == null)
+                return;
+
             var recipedetails = (RecipeModel)e.SelectedItem;
             var recipepage = new MealDetailPage(recipedetails, false);
             await Navigation.PushAsync(recipepage);
