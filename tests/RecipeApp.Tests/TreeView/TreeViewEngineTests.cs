@@ -253,7 +253,7 @@ namespace RecipeApp.Tests.TreeView
                 CollectionChanges.Add((node, count, e));
             }
 
-            public void ChildItemsSourceChanged(TreeViewNode node, int oldChildNodesCount, int newChildNodescount, PropertyChangedEventArgs e)
+            public void ChildItemsSourceChanged(TreeViewNode node, int oldChildNodesCount, int newChildNodesCount, PropertyChangedEventArgs e)
             {
             }
 

@@ -39,7 +39,7 @@ namespace Syncfusion.TreeView.Engine
         /// <summary>
         /// Both old and new child counts are passed with the change.
         /// </summary>
-        void ChildItemsSourceChanged(TreeViewNode node, int oldChildNodesCount, int newChildNodescount, PropertyChangedEventArgs e);
+        void ChildItemsSourceChanged(TreeViewNode node, int oldChildNodesCount, int newChildNodesCount, PropertyChangedEventArgs e);
         #endregion
         ICommand LoadOnDemandCommand { get; set; }
 
