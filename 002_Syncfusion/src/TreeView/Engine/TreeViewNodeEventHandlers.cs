@@ -1,5 +1,3 @@
-using Syncfusion.TreeView.Engine;
-
 namespace Syncfusion.TreeView.Engine
 {
     /// <summary>

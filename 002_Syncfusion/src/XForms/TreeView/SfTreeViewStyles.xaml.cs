@@ -1,5 +1,4 @@
 using Xamarin.Forms;
-using Syncfusion.XForms.TreeView;
 
 namespace Syncfusion.XForms.TreeView
 {
