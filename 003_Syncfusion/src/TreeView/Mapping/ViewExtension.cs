@@ -27,16 +27,14 @@ namespace Syncfusion.TreeView.Mapping
         }
 
         /// <summary>
-        /// A new renderer is always created with the native view's context; the value from
-        /// GetRenderer is overwritten and not used.
+        /// A new renderer is always created with the native view's context.
         /// </summary>
-        internal static IVisualElementRenderer GetNativeRendererForFormsView(Xamarin.Forms.View view, VisualElement valid, global::Android.Views.View nativeView)
+        internal static IVisualElementRenderer GetNativeRendererForFormsView(Xamarin.Forms.View view, VisualElement parent, global::Android.Views.View nativeView)
         {
-            var renderer = Xamarin.Forms.Platform.Android.Platform.GetRenderer(view);
-            renderer = Xamarin.Forms.Platform.Android.Platform.CreateRendererWithContext(view, nativeView.Context);
+            var renderer = Xamarin.Forms.Platform.Android.Platform.CreateRendererWithContext(view, nativeView.Context);
             // Parenting the template view to the Forms tree view's parent gives it access to
             // inherited resources and styles before the renderer is registered.
-            view.Parent = valid;
+            view.Parent = parent;
             Xamarin.Forms.Platform.Android.Platform.SetRenderer(view, renderer);
             return renderer;
         }
