@@ -53,13 +53,13 @@ namespace Syncfusion.Android.TreeView
 
         private bool fullRowSelect;
 
-        private SelectionMode selectionmode;
+        private SelectionMode selectionMode;
 
         private ObservableCollection<object> selectedItems;
 
-        private object currentitem;
+        private object currentItem;
 
-        private object selecteditem;
+        private object selectedItem;
 
         private bool enableAnimation;
 
@@ -88,12 +88,12 @@ namespace Syncfusion.Android.TreeView
         /// <summary>
         /// This is the property for SelectionBackgroundColor property.
         /// </summary>
-        private global::Android.Graphics.Color selectionbackgroundColor = global::Android.Graphics.Color.ParseColor("#F4F4F4");
+        private global::Android.Graphics.Color selectionBackgroundColor = global::Android.Graphics.Color.ParseColor("#F4F4F4");
 
         /// <summary>
         /// This is the field for SelectionForegroundColor property.
         /// </summary>
-        private global::Android.Graphics.Color selectionforegroundColor = global::Android.Graphics.Color.ParseColor("#007CEE");
+        private global::Android.Graphics.Color selectionForegroundColor = global::Android.Graphics.Color.ParseColor("#007CEE");
 
         /// <summary>
         /// This is the field forIsScrollBarVisible property.
@@ -400,15 +400,15 @@ namespace Syncfusion.Android.TreeView
         {
             get
             {
-                return selectionmode;
+                return selectionMode;
             }
 
             set
             {
-                if (selectionmode != value)
+                if (selectionMode != value)
                 {
-                    var oldValue = selectionmode;
-                    selectionmode = value;
+                    var oldValue = selectionMode;
+                    selectionMode = value;
                     OnSelectionModeChanged(oldValue, value);
                 }
             }
@@ -444,15 +444,15 @@ namespace Syncfusion.Android.TreeView
         {
             get
             {
-                return currentitem;
+                return currentItem;
             }
 
             set
             {
-                if (currentitem != value)
+                if (currentItem != value)
                 {
-                    var oldValue = currentitem;
-                    currentitem = value;
+                    var oldValue = currentItem;
+                    currentItem = value;
                     OnCurrentItemChanged(oldValue, value);
                 }
 
@@ -467,15 +467,15 @@ namespace Syncfusion.Android.TreeView
         {
             get
             {
-                return selecteditem;
+                return selectedItem;
             }
 
             set
             {
-                if (selecteditem != value)
+                if (selectedItem != value)
                 {
-                    var oldValue = selecteditem;
-                    selecteditem = value;
+                    var oldValue = selectedItem;
+                    selectedItem = value;
                     OnSelectedItemChanged(oldValue, value);
                 }
             }
@@ -492,15 +492,15 @@ namespace Syncfusion.Android.TreeView
         {
             get
             {
-                return selectionbackgroundColor;
+                return selectionBackgroundColor;
             }
 
             set
             {
-                if (selectionbackgroundColor != value)
+                if (selectionBackgroundColor != value)
                 {
-                    var oldValue = selectionbackgroundColor;
-                    selectionbackgroundColor = value;
+                    var oldValue = selectionBackgroundColor;
+                    selectionBackgroundColor = value;
                     OnSelectionBackgroundColorChanged(oldValue, value);
                 }
             }
@@ -517,15 +517,15 @@ namespace Syncfusion.Android.TreeView
         {
             get
             {
-                return selectionforegroundColor;
+                return selectionForegroundColor;
             }
 
             set
             {
-                if (selectionforegroundColor != value)
+                if (selectionForegroundColor != value)
                 {
-                    var oldValue = selectionforegroundColor;
-                    selectionforegroundColor = value;
+                    var oldValue = selectionForegroundColor;
+                    selectionForegroundColor = value;
                     OnSelectionForegroundColorChanged(oldValue, value);
                 }
             }
