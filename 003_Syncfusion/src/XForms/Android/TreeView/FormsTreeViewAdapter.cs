@@ -82,11 +82,11 @@ namespace Syncfusion.XForms.Android.TreeView
         internal View CreateNativePlatformView(bool isExpanderView, DataTemplate template, TreeNodeView treeNodeView)
         {
             var treeView = treeNodeView.TreeViewItemInfo.TreeView;
-            var formstreeNode = treeView.FormsTreeView;
+            var formsTreeView = treeView.FormsTreeView;
             // Expander width and item height are used unscaled here, unlike
             // RefreshExpanderAndContentView, which multiplies by density.
             var width = (int)treeView.ExpanderWidth;
-            var formsWidth = formstreeNode.Width;
+            var formsWidth = formsTreeView.Width;
             // The chosen template is stored on the node view even when null, so later refreshes
             // can compare against it.
             if (isExpanderView)
@@ -94,14 +94,14 @@ namespace Syncfusion.XForms.Android.TreeView
             else
                 treeNodeView.ContentViewTemplate = template;
             if (isExpanderView && template != null)
-                return ViewExtension.ConvertFormsToNativeView(formstreeNode, template.GetViewFromTemplate(), width, (int)treeView.ItemHeight, treeView);
+                return ViewExtension.ConvertFormsToNativeView(formsTreeView, template.GetViewFromTemplate(), width, (int)treeView.ItemHeight, treeView);
             else if (!isExpanderView && template != null)
             {
                 // Content width is the Forms width minus the expander and the level indentation,
                 // e.g. 400 - (40 + 2 * 20) = 320; Abs keeps the size positive when deep nesting
                 // exceeds the width.
                 var size = System.Math.Abs(formsWidth - (width + (treeNodeView.TreeViewItemInfo.Node.Level * treeView.Indentation)));
-                return ViewExtension.ConvertFormsToNativeView(formstreeNode, template.GetViewFromTemplate(), size, (int)treeView.ItemHeight, treeView);
+                return ViewExtension.ConvertFormsToNativeView(formsTreeView, template.GetViewFromTemplate(), size, (int)treeView.ItemHeight, treeView);
             }
             return null;
         }
@@ -109,22 +109,22 @@ namespace Syncfusion.XForms.Android.TreeView
         internal bool UpdateDataToNativeView(bool isExpanderView, View view, Syncfusion.TreeView.Engine.TreeViewNode treeViewNode, TreeNodeView treeNodeView)
         {
             var treeView = treeNodeView.TreeViewItemInfo.TreeView;
-            var formstreeNode = treeView.FormsTreeView;
+            var formsTreeView = treeView.FormsTreeView;
             // The expander template only applies to nodes with children; leaf nodes keep the
             // default expander binding.
-            if ((isExpanderView && formstreeNode.ExpanderTemplate != null && treeViewNode.HasChildNodes)
-                || (!isExpanderView && formstreeNode.ItemTemplate != null))
+            if ((isExpanderView && formsTreeView.ExpanderTemplate != null && treeViewNode.HasChildNodes)
+                || (!isExpanderView && formsTreeView.ItemTemplate != null))
             {
                 // With an ItemsSource, ItemTemplateContextType decides whether templates bind to
                 // the node or to its data item; nodes built directly always bind to the node.
                 if (treeView.ItemsSource != null)
                 {
-                    var data = formstreeNode.ItemTemplateContextType == Syncfusion.XForms.TreeView.ItemTemplateContextType.Node ?
+                    var data = formsTreeView.ItemTemplateContextType == Syncfusion.XForms.TreeView.ItemTemplateContextType.Node ?
                         (object)treeViewNode : treeViewNode.Content;
-                    CodeSharingHelper.UpdateValue(view as View, data);
+                    CodeSharingHelper.UpdateValue(view, data);
                 }
                 else
-                    CodeSharingHelper.UpdateValue(view as View, treeViewNode);
+                    CodeSharingHelper.UpdateValue(view, treeViewNode);
                 return true;
             }
             return false;
@@ -139,12 +139,11 @@ namespace Syncfusion.XForms.Android.TreeView
             var treeNodeView = itemInfoBase.TreeNodeView;
             if (treeNodeView == null)
                 return;
-            var density = 1d;
-            var formstreeNode = treeView.FormsTreeView;
-            density = treeView.Density;
+            var formsTreeView = treeView.FormsTreeView;
+            var density = treeView.Density;
             var expanderWidth = (int)(treeView.ExpanderWidth * density);
             var height = (int)(treeView.ItemHeight * density);
-            var formsWidth = formstreeNode.Width * density;
+            var formsWidth = formsTreeView.Width * density;
             if (itemInfoBase.NeedToReloadExpanderView)
             {
                 // The new expander is inserted at the old index so the child order inside the node
@@ -154,7 +153,7 @@ namespace Syncfusion.XForms.Android.TreeView
                 var expanderView = CreateExpanderView(itemInfoBase);
                 treeNodeView.ExpanderView = expanderView;
                 treeNodeView.ExpanderView.SetMinimumHeight(height);
-                treeNodeView.ExpanderView.SetMinimumWidth((int)(expanderWidth));
+                treeNodeView.ExpanderView.SetMinimumWidth(expanderWidth);
                 //WPF-38353 TreeView does not render content when Template property is being set after instantiation
                 treeNodeView.ExpanderView.Measure(expanderWidth, height);
                 CodeSharingHelper.UpdateTemplateLayout(expanderView, expanderWidth, height);
@@ -172,9 +171,9 @@ namespace Syncfusion.XForms.Android.TreeView
             {
                 treeNodeView.ContentView.RemoveAllViews();
 
-                var chidView = CreateNativePlatformView(false, itemTemplate, itemInfoBase.TreeNodeView)
+                var childView = CreateNativePlatformView(false, itemTemplate, itemInfoBase.TreeNodeView)
                         ?? base.CreateContentView(itemInfoBase);
-                treeNodeView.ContentView.AddView(chidView);
+                treeNodeView.ContentView.AddView(childView);
                 // Same width rule as CreateNativePlatformView, but with indentation scaled by
                 // density, e.g. density 2: 800 - (80 + 1 * 40) = 680 px.
                 var actualWidth = System.Math.Abs(formsWidth - (expanderWidth + (itemInfoBase.Node.Level * (treeView.Indentation * density))));
