@@ -49,8 +49,6 @@ namespace Syncfusion.Android.TreeView
         void UpdateSizeChanged(int width, int height)
         {
             var treeView = this.TreeViewItemInfo.TreeView;
-
-            var expanderPos = treeView.ExpanderPosition;
             var expanderWidth = (int)(treeView.ExpanderWidth * treeView.Density);
             var itemHeight = (int)(treeView.ItemHeight * treeView.Density);
             var contentWidth = Math.Abs(width - expanderWidth);
@@ -80,7 +78,7 @@ namespace Syncfusion.Android.TreeView
 
             var expanderPosition = treeView.ExpanderPosition;
 
-            var isRTL = (treeView as global::Android.Views.View).LayoutDirection == LayoutDirection.Rtl;
+            var isRTL = treeView.LayoutDirection == LayoutDirection.Rtl;
 
             // Mirrors the expander side in right-to-left layout, the same way touch hit-testing
             // does, so the drawn position and the hit area agree.
@@ -117,21 +115,21 @@ namespace Syncfusion.Android.TreeView
             }
         }
 
-        internal void UpdateTextColor(global::Android.Graphics.Color color, bool issselected)
+        internal void UpdateTextColor(global::Android.Graphics.Color color, bool isSelected)
         {
-            var labelvieew = this.ContentView.GetChildAt(0) as TextView;
-            if (labelvieew == null)
+            var labelView = this.ContentView.GetChildAt(0) as TextView;
+            if (labelView == null)
                 return;
 
             // The first text color seen is cached as the unselected color and restored on
             // deselection.
             if (defaultcolor == null)
-                defaultcolor = labelvieew.TextColors;
+                defaultcolor = labelView.TextColors;
 
-            if (issselected)
-                labelvieew.SetTextColor(color);
+            if (isSelected)
+                labelView.SetTextColor(color);
             else
-                labelvieew.SetTextColor(defaultcolor);
+                labelView.SetTextColor(defaultcolor);
         }
 
         /// <summary>
