@@ -52,11 +52,11 @@ namespace Syncfusion.Android.TreeView
             if (TreeViewItemInfo == null) return;
 
             var treeView = TreeViewItemInfo.TreeView;
-            var expanderView = TreeViewItemInfo.TreeNodeView.ExpanderView as global::Android.Views.View;
+            var expanderView = TreeViewItemInfo.TreeNodeView.ExpanderView;
 
             // Under right-to-left layout the configured side is mirrored, so Start means the
             // physical right edge and the reverse.
-            var isRTL = (treeView as global::Android.Views.View).LayoutDirection == LayoutDirection.Rtl;
+            var isRTL = treeView.LayoutDirection == LayoutDirection.Rtl;
             var expanderPosition = treeView.ExpanderPosition;
             if (isRTL)
             {
@@ -75,7 +75,7 @@ namespace Syncfusion.Android.TreeView
             actualPoint.X = (int)(downX / density);
             actualPoint.Y = (int)(downY / density);
 
-            bool IsTappedOnExpander = false;
+            bool isTappedOnExpander = false;
 
             if (expanderPosition == ExpanderPosition.Start)
             {
@@ -84,21 +84,21 @@ namespace Syncfusion.Android.TreeView
                 if (!treeView.FullRowSelect && actualPoint.X < expanderPosX)
                     return;
 
-                var leftPos = expanderPosX + treeView.ExpanderWidth;
-                IsTappedOnExpander = actualPoint.X >= expanderPosX && actualPoint.X <= leftPos;
+                var rightPos = expanderPosX + treeView.ExpanderWidth;
+                isTappedOnExpander = actualPoint.X >= expanderPosX && actualPoint.X <= rightPos;
             }
             else
             {
                 if (!treeView.FullRowSelect && actualPoint.X > expanderPosX)
                     return;
 
-                var rightPos = expanderPosX - treeView.ExpanderWidth;
-                IsTappedOnExpander = actualPoint.X <= expanderPosX && actualPoint.X >= rightPos;
+                var leftPos = expanderPosX - treeView.ExpanderWidth;
+                isTappedOnExpander = actualPoint.X <= expanderPosX && actualPoint.X >= leftPos;
             }
 
             // Taps on the expander are dropped while its expand animation runs or when the
             // expander is not visible.
-            if (IsTappedOnExpander && (TreeViewItemInfo.Node.ShowExpanderAnimation || expanderView.Visibility != ViewStates.Visible))
+            if (isTappedOnExpander && (TreeViewItemInfo.Node.ShowExpanderAnimation || expanderView.Visibility != ViewStates.Visible))
                 return;
 
             if (!isLongpressed)
@@ -112,13 +112,13 @@ namespace Syncfusion.Android.TreeView
                     // previousClickTime was just set to a nonzero time, so this check always
                     // passes.
                     if (previousClickTime != 0)
-                        treeView.SelectionController.HandleTouchInteraction(TouchGesture.Tap, TreeViewItemInfo, actualPoint, IsTappedOnExpander);
+                        treeView.SelectionController.HandleTouchInteraction(TouchGesture.Tap, TreeViewItemInfo, actualPoint, isTappedOnExpander);
                 }
                 else
                 {
                     // The double tap takes both taps, so the next tap starts afresh.
                     previousClickTime = 0;
-                    treeView.SelectionController.HandleTouchInteraction(TouchGesture.DoubleTap, TreeViewItemInfo, actualPoint, IsTappedOnExpander);
+                    treeView.SelectionController.HandleTouchInteraction(TouchGesture.DoubleTap, TreeViewItemInfo, actualPoint, isTappedOnExpander);
                 }
             }
             else if (isLongpressed && !longClickStarted)
