@@ -207,13 +207,12 @@ namespace Syncfusion.XForms.Android.TreeView
             nativeTreeView.ExpanderPosition = Element.ExpanderPosition;
         }
 
-        internal static Syncfusion.Android.TreeView.SfTreeView GetNativeTreeView(Syncfusion.XForms.TreeView.SfTreeView formsTreeView, Context view)
+        internal static Syncfusion.Android.TreeView.SfTreeView GetNativeTreeView(Syncfusion.XForms.TreeView.SfTreeView formsTreeView, Context context)
         {
-            var lstview = new Syncfusion.Android.TreeView.SfTreeView(view)
+            return new Syncfusion.Android.TreeView.SfTreeView(context)
             {
                 FormsTreeView = formsTreeView
             };
-            return lstview;
         }
         #endregion
     }
