@@ -303,15 +303,15 @@ namespace Syncfusion.Android.TreeView
         /// <summary>
         /// Create the view holder.
         /// </summary>
-        /// <param name="treeviewItem">The view group used to create the view holder</param>
+        /// <param name="parent">The view group used to create the view holder</param>
         /// <param name="viewType">view type</param>
         /// <returns>View holder</returns>
-        public override RecyclerView.ViewHolder OnCreateViewHolder(ViewGroup treeviewItem, int viewType)
+        public override RecyclerView.ViewHolder OnCreateViewHolder(ViewGroup parent, int viewType)
         {
-            var treeViewItem = treeviewItem as TreeViewItem;
+            var treeViewItem = parent as TreeViewItem;
             // The holder is built on the row passed in as the parent, and it expects that row to
             // be a TreeViewItem that already has item info.
-            var viewHolder = new TreeViewItemHolder(treeviewItem);
+            var viewHolder = new TreeViewItemHolder(parent);
             var itemInfoBase = treeViewItem.TreeViewItemInfo;
             CreateTreeNodeView(itemInfoBase);
             viewHolder.AddChildView(itemInfoBase.TreeNodeView);
