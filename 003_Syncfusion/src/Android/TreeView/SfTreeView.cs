@@ -37,7 +37,7 @@ namespace Syncfusion.Android.TreeView
 
         private TreeViewAdapter adapter;
 
-        private Syncfusion.Android.TreeView.SelectionController selectionController;
+        private SelectionController selectionController;
 
         private AutoExpandMode autoExpandMode;
 
@@ -940,7 +940,7 @@ namespace Syncfusion.Android.TreeView
             return list;
         }
 
-        internal void BringIntoView(int itemIndex, ScrollToPosition scrolltoPosition = Syncfusion.XForms.TreeView.ScrollToPosition.MakeVisible, bool disableAnimation = false)
+        internal void BringIntoView(int itemIndex, ScrollToPosition scrolltoPosition = ScrollToPosition.MakeVisible, bool disableAnimation = false)
         {
             if ((this.TreeNodeContainer.ScrollRows.GetVisibleLines(false)).Count <= 0 || (Nodes != null && Nodes.Count <= 0))
                 return;
@@ -976,16 +976,16 @@ namespace Syncfusion.Android.TreeView
             {
                 case ScrollToPosition.MakeVisible:
                     double bottom = position + itemHeight;
-                    double srollY = TreeView.Control.Helpers.TreeViewHelper.GetNativeScrollOffset(this.TreeNodeContainer.ScrollOwner);
-                    double nativeScrollOffset = srollY + clipPoints.End;
+                    double scrollY = TreeView.Control.Helpers.TreeViewHelper.GetNativeScrollOffset(this.TreeNodeContainer.ScrollOwner);
+                    double nativeScrollOffset = scrollY + clipPoints.End;
 
                     // For Visible, the offset is kept when the row already lies wholly inside
                     // [scrollY, scrollY + End]. For example, with position 400, height 40, scrollY
                     // 300 and End 600, the bottom is 440 ≤ 900, so 300 is returned. With position
                     // 900 the bottom is 940 > 900, so 940 − 600 = 340 is returned, which aligns
                     // the row's bottom with the viewport's bottom.
-                    if (position >= srollY && bottom <= nativeScrollOffset)
-                        return srollY;
+                    if (position >= scrollY && bottom <= nativeScrollOffset)
+                        return scrollY;
                     else if (bottom > nativeScrollOffset)
                         return (position + itemHeight) - clipPoints.End;
                     else
@@ -1227,7 +1227,7 @@ namespace Syncfusion.Android.TreeView
             // later layout calls see null.
             if (TreeNodeContainer != null)
             {
-                ((Java.Lang.Object)this.TreeNodeContainer).Dispose();
+                this.TreeNodeContainer.Dispose();
                 this.TreeNodeContainer = null;
             }
 
