@@ -22,9 +22,9 @@ namespace Syncfusion.TreeView.Mapping
         /// Rebinds a recycled native view to new item data by setting the BindingContext of the
         /// Forms element behind its renderer; views without a Forms renderer are left untouched.
         /// </summary>
-        internal static void UpdateValue(global::Android.Views.View View, object itemData)
+        internal static void UpdateValue(global::Android.Views.View view, object itemData)
         {
-            var viewRenderer = View as IVisualElementRenderer;
+            var viewRenderer = view as IVisualElementRenderer;
             if (viewRenderer != null)
             {
                 (viewRenderer.Element as BindableObject).BindingContext = itemData;

@@ -16,11 +16,11 @@ namespace Syncfusion.TreeView.Mapping
         /// view is measured and laid out at the requested size so the renderer has bounds before it
         /// is shown.
         /// </summary>
-        internal static global::Android.Views.View ConvertFormsToNativeView(XForms.TreeView.SfTreeView formstreeview, Xamarin.Forms.View view, double width, double height, global::Android.Views.View nativeView)
+        internal static global::Android.Views.View ConvertFormsToNativeView(XForms.TreeView.SfTreeView formsTreeView, Xamarin.Forms.View view, double width, double height, global::Android.Views.View nativeView)
         {
             // Width and height are truncated to whole pixels here, e.g. 120.7 becomes 120.
             var layoutSize = new ViewGroup.LayoutParams((int)width, (int)height);
-            var layoutRenderer = GetNativeRendererForFormsView(view, (VisualElement)formstreeview.Parent, nativeView);
+            var layoutRenderer = GetNativeRendererForFormsView(view, (VisualElement)formsTreeView.Parent, nativeView);
             view.Measure(layoutSize.Width, layoutSize.Height);
             view.Layout(new Xamarin.Forms.Rectangle(0, 0, layoutSize.Width, layoutSize.Height));
             return layoutRenderer.View;
