@@ -17,7 +17,7 @@ namespace Syncfusion.Android.TreeView
     {
         #region Fields
 
-        bool isSelecteditem;
+        bool isSelectedItem;
 
         #endregion
 
@@ -36,15 +36,15 @@ namespace Syncfusion.Android.TreeView
         {
             get
             {
-                return isSelecteditem;
+                return isSelectedItem;
             }
 
             internal set
             {
-                if (value == isSelecteditem)
+                if (value == isSelectedItem)
                     return;
 
-                isSelecteditem = value;
+                isSelectedItem = value;
                 InvalidateSelectedItemView();
             }
         }
