@@ -97,8 +97,7 @@ namespace Syncfusion.Android.TreeView
 
             // An item counts as selected when either the node or its content object is in
             // SelectedItems.
-            bool isselecteditem = this.TreeView.SelectedItems.Contains(treeViewnode) || this.TreeView.SelectedItems.Contains(treeViewnode.Content);
-            itemInfo.IsSelectedItem = isselecteditem;
+            itemInfo.IsSelectedItem = this.TreeView.SelectedItems.Contains(treeViewnode) || this.TreeView.SelectedItems.Contains(treeViewnode.Content);
             if (TreeViewHelper.ContainsChildren(itemInfo.Element))
                 this.TreeView.Adapter.OnBindViewHolder(itemInfo.ViewHolder, rowindex);
 
