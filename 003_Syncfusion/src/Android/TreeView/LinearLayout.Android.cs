@@ -152,7 +152,7 @@ namespace Syncfusion.Android.TreeView
             var rY = visibleLines.GetVisibleLineAtLineIndex(firstRowIndex).Origin;
 
             //current tree view displaying area.
-            var renderedSize  = this.TreeView.TreeNodeContainer.ScrollRows.RenderSize + (this.items.Count == 0 ? this.TreeView.ItemHeight * this.TreeView.Density : 0.0); ;
+            var renderedSize  = this.TreeView.TreeNodeContainer.ScrollRows.RenderSize + (this.items.Count == 0 ? this.TreeView.ItemHeight * this.TreeView.Density : 0.0);
 
             //spacing between the items.
             var itemSpace = 0.0;
