@@ -134,7 +134,7 @@ namespace Syncfusion.XForms.Android.TreeView
         /// Rebuilds the expander or content view in place after a template change, using pixel
         /// sizes scaled by screen density.
         /// </summary>
-        internal override void RefreshExpanderAndContentView(TreeViewItemInfoBase itemInfoBase,SfTreeView treeView, Xamarin.Forms.DataTemplate expanderTemplate, Xamarin.Forms.DataTemplate itemTemplate)
+        internal override void RefreshExpanderAndContentView(TreeViewItemInfoBase itemInfoBase,SfTreeView treeView, DataTemplate expanderTemplate, DataTemplate itemTemplate)
         {
             var treeNodeView = itemInfoBase.TreeNodeView;
             if (treeNodeView == null)

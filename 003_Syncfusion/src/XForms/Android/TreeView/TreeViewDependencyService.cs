@@ -33,7 +33,7 @@ namespace Syncfusion.XForms.Android.TreeView
                 treeview.CollapseNodes(level);
         }
 
-        public void ExpandNode(object nativetreeview, Syncfusion.TreeView.Engine.TreeViewNode item)
+        public void ExpandNode(object nativetreeview, TreeViewNode item)
         {
             var treeview = nativetreeview as Syncfusion.Android.TreeView.SfTreeView;
             if (treeview != null)
@@ -72,7 +72,7 @@ namespace Syncfusion.XForms.Android.TreeView
                 treeview.RefreshTreeView(true);
         }
 
-        public void BringIntoView(object nativetreeview, Syncfusion.TreeView.Engine.TreeViewNode item, bool disableAnimation)
+        public void BringIntoView(object nativetreeview, TreeViewNode item, bool disableAnimation)
         {
             var treeview = nativetreeview as Syncfusion.Android.TreeView.SfTreeView;
             if (treeview != null)
