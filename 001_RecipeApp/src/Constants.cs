@@ -57,7 +57,7 @@ namespace RecipeApp
             {
                 // Any platform other than Android gets the iOS unit id, so a third platform would
                 // be served iOS ads.
-                if (Xamarin.Forms.Device.RuntimePlatform == Xamarin.Forms.Device.Android)
+                if (Device.RuntimePlatform == Device.Android)
                 {
                     return Interstitialandroid;
                 }
@@ -71,7 +71,7 @@ namespace RecipeApp
         {
             get
             {
-                if (Xamarin.Forms.Device.RuntimePlatform == Xamarin.Forms.Device.Android)
+                if (Device.RuntimePlatform == Device.Android)
                 {
                     return Bannerandroid;
                 }
@@ -95,8 +95,7 @@ namespace RecipeApp
         {
             get
             {
-                // Same Android-or-else-iOS rule as the interstitial and banner keys. This getter
-                // uses the Device alias, which names the same Xamarin.Forms type.
+                // Same Android-or-else-iOS rule as the interstitial and banner keys.
                 if (Device.RuntimePlatform == Device.Android)
                 {
                     return RewardAdandroid;

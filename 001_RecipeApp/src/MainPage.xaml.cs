@@ -34,10 +34,10 @@ namespace RecipeApp
                 switch (item.Title)
                 {
                     case "Subscribe":
-                        await PopupNavigation.Instance.PushAsync(new RecipeApp.Views.SubscriptionDetailsPage(), true);
+                        await PopupNavigation.Instance.PushAsync(new SubscriptionDetailsPage(), true);
                         break;
                     case "Get full access":
-                        await PopupNavigation.Instance.PushAsync(new RecipeApp.Views.SubscriptionDetailsPage(), true);
+                        await PopupNavigation.Instance.PushAsync(new SubscriptionDetailsPage(), true);
                         break;
                     case "Review us":
                         // Set before the store opens, so the flag is stored even if opening the

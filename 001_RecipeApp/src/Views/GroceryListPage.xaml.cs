@@ -105,7 +105,7 @@ namespace RecipeApp.Views
             UpdatePromptVisibility();
         }
 
-        async System.Threading.Tasks.Task<bool> DeleteChildNode(Models.Ingredients content, Syncfusion.TreeView.Engine.TreeViewNode bindingcontext)
+        async System.Threading.Tasks.Task<bool> DeleteChildNode(Ingredients content, Syncfusion.TreeView.Engine.TreeViewNode bindingcontext)
         {
             if (await App.GroceryListDatabase.DeleteIngredientAsync(content))
             {
@@ -117,7 +117,7 @@ namespace RecipeApp.Views
             return true;
         }
 
-        async System.Threading.Tasks.Task<bool> DeleteNode(Models.Ingredients content, Syncfusion.TreeView.Engine.TreeViewNode bindingcontext)
+        async System.Threading.Tasks.Task<bool> DeleteNode(Ingredients content, Syncfusion.TreeView.Engine.TreeViewNode bindingcontext)
         {
             if (await App.GroceryListDatabase.DeleteIngredientAsync(content))
             {
@@ -130,7 +130,7 @@ namespace RecipeApp.Views
         async void Handle_NodeChecked(object sender, Syncfusion.XForms.TreeView.NodeCheckedEventArgs e)
         {
             Syncfusion.TreeView.Engine.TreeViewNode checkNode = e.Node;
-            Models.Ingredients content = (Models.Ingredients)checkNode.Content;
+            Ingredients content = (Ingredients)checkNode.Content;
             // With Recursive check mode a group parent may raise this event too; its content is
             // the title-only Ingredients built in GenerateTreeView, and its rows are its children,
             // which the check reached.
@@ -138,24 +138,24 @@ namespace RecipeApp.Views
             await App.GroceryListDatabase.UpdateIngredientAsync(content);
             foreach (Syncfusion.TreeView.Engine.TreeViewNode node in checkNode.ChildNodes)
             {
-                ((Models.Ingredients)node.Content).IngredientChecked = node.IsChecked.Value;
-                await App.GroceryListDatabase.UpdateIngredientAsync((Models.Ingredients)node.Content);
+                ((Ingredients)node.Content).IngredientChecked = node.IsChecked.Value;
+                await App.GroceryListDatabase.UpdateIngredientAsync((Ingredients)node.Content);
             }
         }
 
-        public bool GenerateTreeView(List<Models.Ingredients> ingredientlist)
+        public bool GenerateTreeView(List<Ingredients> ingredientlist)
         {
-            List<Models.Ingredients> recipeingredientswithmeasurmenets = GetIngredientsWithMeasurements(ingredientlist);
+            List<Ingredients> recipeingredientswithmeasurmenets = GetIngredientsWithMeasurements(ingredientlist);
 
             if (recipeingredientswithmeasurmenets.Count > 0)
             {
-                List<Models.Ingredients> accountedingredients = new List<Models.Ingredients>();
-                foreach (Models.Ingredients ingredient in recipeingredientswithmeasurmenets)
+                List<Ingredients> accountedingredients = new List<Ingredients>();
+                foreach (Ingredients ingredient in recipeingredientswithmeasurmenets)
                 {
                     // Only ingredients whose IngredientText has not yet been grouped are returned,
                     // so an entry already placed under an earlier parent yields an empty list and
                     // is skipped.
-                    List<Models.Ingredients> similaringredients = recipeingredientswithmeasurmenets.FindAll(ing => ing.IngredientText == ingredient.IngredientText &&
+                    List<Ingredients> similaringredients = recipeingredientswithmeasurmenets.FindAll(ing => ing.IngredientText == ingredient.IngredientText &&
                                                                                             !accountedingredients.Exists(obj => obj.IngredientText == ing.IngredientText));
 
                     // if it's not in similaringredients list, it's already been processed
@@ -170,7 +170,7 @@ namespace RecipeApp.Views
                             double total = similaringredients.Sum(arg => arg.Measurement);
                             var calculatedtotal = total > 0 ? Math.Round(total, 1).ToString() : "";
 
-                            Models.Ingredients newIngredient = new Models.Ingredients
+                            Ingredients newIngredient = new Ingredients
                             {
                                 Ingredient = calculatedtotal + " " + ingredient.IngredientText,
                                 IsTitleOnly = true,
@@ -195,10 +195,10 @@ namespace RecipeApp.Views
             return true;
         }
 
-        public List<Models.Ingredients> GetIngredientsWithMeasurements(List<Models.Ingredients> ingredientlist)
+        public List<Ingredients> GetIngredientsWithMeasurements(List<Ingredients> ingredientlist)
         {
-            List<Models.Ingredients> ingredientswithmeasurements = new List<Models.Ingredients>();
-            foreach (Models.Ingredients ingredient in ingredientlist)
+            List<Ingredients> ingredientswithmeasurements = new List<Ingredients>();
+            foreach (Ingredients ingredient in ingredientlist)
             {
                 string fraction = FractionManager.ExtractFraction(ingredient.Ingredient);
                 double decimalconvert = FractionManager.FractionToDouble(fraction);

@@ -110,7 +110,7 @@ namespace RecipeApp.Views
         string ConvertToSingleServing(string ingredient, string serving)
         {
             
-            string fraction = RecipeApp.Helpers.FractionManager.ExtractFraction(ingredient);
+            string fraction = FractionManager.ExtractFraction(ingredient);
             string rest;
 
             // Ingredients with no leading amount are returned unchanged, since there is nothing to
@@ -127,7 +127,7 @@ namespace RecipeApp.Views
             // Divides the leading amount by the serving count, e.g. "1 1/2 cups" with serving "3"
             // gives 1.5 / 3 = 0.5, so "1/2 cups"; a serving of "0" or a non-numeric serving
             // throws.
-            return RecipeApp.Helpers.FractionManager.DoubleToFraction(RecipeApp.Helpers.FractionManager.FractionToDouble(fraction) / Convert.ToInt16(serving)) + " " + rest;
+            return FractionManager.DoubleToFraction(FractionManager.FractionToDouble(fraction) / Convert.ToInt16(serving)) + " " + rest;
 
         }
 
