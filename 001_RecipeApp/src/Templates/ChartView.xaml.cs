@@ -30,7 +30,7 @@ namespace RecipeApp.Templates
                 }
             };
 
-            (nutrientchart as ChartSeries).ColorModel = model;
+            nutrientchart.ColorModel = model;
         }
 
         protected override void OnBindingContextChanged()
@@ -40,7 +40,7 @@ namespace RecipeApp.Templates
             // The cast throws if BindingContext is a different type; a null context clears the
             // series instead, leaving an empty ring.
             var nutrients = (NutrientsModel)BindingContext;
-            (nutrientchart as ChartSeries).ItemsSource = nutrients?.Data;
+            nutrientchart.ItemsSource = nutrients?.Data;
         }
     }
 }

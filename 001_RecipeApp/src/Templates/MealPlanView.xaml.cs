@@ -49,7 +49,6 @@ namespace RecipeApp.Templates
         void AddRecipe_Tapped(object sender, EventArgs e)
         {
             Image img = (Image)sender;
-            var data = ((TapGestureRecognizer)img.GestureRecognizers[0]).CommandParameter;
             // In a group header BindingContext is the day's group, so listeners receive the group,
             // not the tapped Image, as sender.
             Grouping<object, RecipeModel> obj = (Grouping<object, RecipeModel>)img.BindingContext;
@@ -58,7 +57,6 @@ namespace RecipeApp.Templates
         void AddRecipestoGroceryList_Tapped(object sender, EventArgs e)
         {
             Image img = (Image)sender;
-            var data = ((TapGestureRecognizer)img.GestureRecognizers[0]).CommandParameter;
             Grouping<object, RecipeModel> obj = (Grouping<object, RecipeModel>)img.BindingContext;
             AddToListTapped?.Invoke(obj, e);
         }

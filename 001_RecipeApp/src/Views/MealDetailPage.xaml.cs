@@ -121,15 +121,12 @@ namespace RecipeApp.Views
                 },
             };
 
-            ChartColorModel colorModel1 = colormodel;
-
-            macrochart.ColorModel = colorModel1;
+            macrochart.ColorModel = colormodel;
         }
 
         void SetupChartData()
         {
             RecipeModel RecipeData = Recipe;
-            NutrientsModel profile = new NutrientsModel();
             // The four ring charts each show two slices, the used share of the daily value and
             // what remains, with the used percentage as the center text.
             DailyValueModel DailyValueData = CalculateDailyValue(RecipeData);
