@@ -134,7 +134,7 @@ namespace RecipeApp.Data
         /// This method deletes all the recipes that has been cached
         /// </summary>
         /// <returns></returns>
-        public Task<int> DeleteIngredientAsync()
+        public Task<int> DeleteAllRecipeAsync()
         {
             // This empties the cached recipe table and returns the number of rows removed.
             return _database.DeleteAllAsync<RecipeModel>();
@@ -146,8 +146,8 @@ namespace RecipeApp.Data
         public bool ExistsInIngredients(string json, string searchtext)
         {
             // The match is a substring, so "egg" also matches "Eggplant".
-            var recipes = Newtonsoft.Json.JsonConvert.DeserializeObject<List<Ingredients>>(json);
-            if (recipes.Exists(x => x.Ingredient.IndexOf(searchtext, StringComparison.OrdinalIgnoreCase) >= 0))
+            var ingredients = Newtonsoft.Json.JsonConvert.DeserializeObject<List<Ingredients>>(json);
+            if (ingredients.Exists(x => x.Ingredient.IndexOf(searchtext, StringComparison.OrdinalIgnoreCase) >= 0))
             {
                 return true;
             }

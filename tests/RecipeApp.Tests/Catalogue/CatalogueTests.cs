@@ -42,13 +42,13 @@ namespace RecipeApp.Tests.Catalogue
             server = ParseServer.Server.Start(port, maxLimit: 3);
             Environment.SetEnvironmentVariable("PARSE_SERVER_URI", $"http://127.0.0.1:{port}/parse");
             InitializeClient(Constants.ApplicationId);
-            App.CacheDatabase.DeleteIngredientAsync().Wait();
+            App.CacheDatabase.DeleteAllRecipeAsync().Wait();
         }
 
         public void Dispose()
         {
             server.Stop();
-            App.CacheDatabase.DeleteIngredientAsync().Wait();
+            App.CacheDatabase.DeleteAllRecipeAsync().Wait();
         }
 
         static void InitializeClient(string applicationId)
