@@ -38,13 +38,13 @@ namespace RecipeApp.Models
         {
             base.OnBindingContextChanged();
 
-            RecipeModel modal = (RecipeModel)BindingContext;
+            RecipeModel recipe = (RecipeModel)BindingContext;
             List<Directions> directions = new List<Directions>();
 
             // With no directions JSON the list stays empty instead of failing to deserialize.
-            if (modal.Directions != null)
+            if (recipe.Directions != null)
                 directions = JsonConvert.DeserializeObject<List<Directions>>
-                 (modal.Directions);
+                 (recipe.Directions);
 
             // Steps are numbered from 1 in list order, e.g. three entries get 1, 2, 3.
             for (var index = 0; index < directions.Count; index++)
