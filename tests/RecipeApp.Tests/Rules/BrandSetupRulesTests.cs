@@ -26,6 +26,8 @@ namespace RecipeApp.Tests.Rules
 
         static void SetUp(string brand)
         {
+            // Needed when this class runs before any test that starts the app.
+            Forms.Init();
             DependencyService.RegisterSingleton<IPackageName>(new Package { PackageName = "com.healthapps." + brand });
             // A brand with no required categories keeps what the last brand set.
             Constants.MealPlanCategoryMustInclude = new System.Collections.Generic.List<Models.MealRequiredModel>();
